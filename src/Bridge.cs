@@ -1,0 +1,424 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+
+namespace HardwareInfo
+{
+    internal sealed partial class Bridge
+    {
+        internal sealed partial class LicenseRecord
+        {
+            public void StoreEntry(string a, string b)
+            {
+                ColumnDefinition columnDefinition = null;
+                if (Contains2(a))
+                {
+                    columnDefinition = (ColumnDefinition)GetItem(columns, a);
+                    AddEntryValue(columnDefinition, b);
+                    SetEntryValue(columnDefinition, prefix);
+                    return;
+                }
+                columnDefinition = new ColumnDefinition(a, b, CellKind.Value, null);
+                AddToTable(columns, a, columnDefinition);
+            }
+
+            public void BuildKeys(string a)
+            {
+                string text = (string)ConcatStrings(Resources2.StringTable.eh1msj65w(12828), index);
+                ColumnDefinition columnDefinition = new ColumnDefinition(text, null, CellKind.Comment, a);
+                AddToTable(columns, text, columnDefinition);
+                index++;
+            }
+
+            public void BuildDefaultKeys()
+            {
+                BuildKeys(null);
+            }
+
+            public void RemoveEntry(string a)
+            {
+                if (Contains2(a))
+                {
+                    RemoveFromTable(columns, a);
+                }
+            }
+
+            internal static void Warmup()
+            {
+                RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+            }
+
+            internal static int GetCount(object a)
+            {
+                return ((ColumnList)a).Count;
+            }
+
+            internal static object GetItem(object a, object b)
+            {
+                return ((ColumnList)a)[b];
+            }
+
+            internal static object GetEntryName(object a)
+            {
+                return ((ColumnDefinition)a).GetName();
+            }
+
+            internal static object GetEntryAt(object a, int b)
+            {
+                return ((ColumnList)a).ValueAt(b);
+            }
+
+            internal static CellKind GetEntryKind(object a)
+            {
+                return ((ColumnDefinition)a).GetKind();
+            }
+
+            internal static object GetEntryValue(object a)
+            {
+                return ((ColumnDefinition)a).GetPath();
+            }
+
+            internal static int AddToList(object a, object b)
+            {
+                return ((ArrayList)a).Add(b);
+            }
+
+            internal static int GetListCount(object a)
+            {
+                return ((ArrayList)a).Count;
+            }
+
+            internal static void CopyListTo(object a, object b, int e)
+            {
+                ((ArrayList)a).CopyTo((Array)b, e);
+            }
+
+            internal static void AddEntryValue(object a, object b)
+            {
+                ((ColumnDefinition)a).SetName((string)b);
+            }
+
+            internal static void SetEntryValue(object a, object b)
+            {
+                ((ColumnDefinition)a).SetCulture((string)b);
+            }
+
+            internal static void AddToTable(object a, object b, object e)
+            {
+                ((ColumnList)a).Add(b, e);
+            }
+
+            internal static object ConcatStrings(object a, object b)
+            {
+                return string.Concat(a, b);
+            }
+
+            internal static void RemoveFromTable(object a, object b)
+            {
+                ((ColumnList)a).Remove(b);
+            }
+        }
+
+        internal partial class SectionCollection : ICollection, IEnumerable
+        {
+            public LicenseRecord this[int a]
+            {
+                get
+                {
+                    return (LicenseRecord)GetItemAt(innerTable, a);
+                }
+            }
+
+            public LicenseRecord this[string a]
+            {
+                get
+                {
+                    return (LicenseRecord)GetItemByKey(innerTable, a);
+                }
+            }
+
+            public void Add2(LicenseRecord a)
+            {
+                if (ContainsSection(innerTable, a))
+                {
+                    throw new ArgumentException(Resources2.StringTable.eh1msj65w(12848));
+                }
+                AddSection(innerTable, GetSectionName(a), a);
+            }
+
+            public void Remove2(string a)
+            {
+                RemoveSection(innerTable, a);
+            }
+
+            public void CopyTo(Array a, int b)
+            {
+                CopySectionsTo(innerTable, a, b);
+            }
+
+            public void CopyEntries(LicenseRecord[] a, int b)
+            {
+                CopyCollectionTo(innerTable, a, b);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return (IEnumerator)GetTableEnumerator(innerTable);
+            }
+
+            public int Count
+            {
+                get
+                {
+                    return GetSectionCount(innerTable);
+                }
+            }
+
+            public object SyncRoot
+            {
+                get
+                {
+                    return GetSyncRoot(innerTable);
+                }
+            }
+
+            public bool IsSynchronized
+            {
+                get
+                {
+                    return GetIsSynchronized(innerTable);
+                }
+            }
+
+            public SectionCollection()
+            {
+                EnsureInitialized();
+                innerTable = new ColumnList();
+                NqkU70Kc8a0CJ17pEIV(this);
+            }
+
+            internal static object GetItemAt(object a, int b)
+            {
+                return ((ColumnList)a).ValueAt(b);
+            }
+
+            internal static object GetItemByKey(object a, object b)
+            {
+                return ((ColumnList)a)[b];
+            }
+
+            internal static int GetSectionCount(object a)
+            {
+                return ((ColumnList)a).Count;
+            }
+
+            internal static object GetSyncRoot(object a)
+            {
+                return ((ColumnList)a).SyncRoot;
+            }
+
+            internal static bool GetIsSynchronized(object a)
+            {
+                return ((ColumnList)a).IsSynchronized;
+            }
+
+            internal static bool ContainsSection(object a, object b)
+            {
+                return ((ColumnList)a).Contains(b);
+            }
+
+            internal static object GetSectionName(object a)
+            {
+                return ((LicenseRecord)a).Name();
+            }
+
+            internal static void AddSection(object a, object b, object e)
+            {
+                ((ColumnList)a).Add(b, e);
+            }
+
+            internal static void RemoveSection(object a, object b)
+            {
+                ((ColumnList)a).Remove(b);
+            }
+
+            internal static void CopySectionsTo(object a, object b, int e)
+            {
+                ((ColumnList)a).CopyTo((Array)b, e);
+            }
+
+            internal static void CopyCollectionTo(object a, object b, int e)
+            {
+                ((ICollection)a).CopyTo((Array)b, e);
+            }
+
+            internal static object GetTableEnumerator(object a)
+            {
+                return ((ColumnList)a).GetEnumerator2();
+            }
+
+            internal static void EnsureInitialized()
+            {
+                RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+            }
+
+            private object innerTable;
+        }
+
+        internal partial class PathBuilder : IDisposable
+        {
+            public int GetPadWidth()
+            {
+                return padWidth;
+            }
+
+            public void SetPadWidth(int a)
+            {
+                if (a < 0)
+                {
+                    throw new ArgumentException(Resources2.StringTable.eh1msj65w(12902));
+                }
+                padWidth = a;
+                RemoveFromBuilder(buffer, 0, GetBuilderLength(buffer));
+                for (int i = 0; i < a; i++)
+                {
+                    AppendChar(buffer, ' ');
+                }
+            }
+
+            public bool GetIsEnabled()
+            {
+                return isEnabled;
+            }
+
+            public void SetIsEnabled(bool a)
+            {
+                isEnabled = a;
+            }
+
+            public WriterState GetState()
+            {
+                return state;
+            }
+
+            public char GetSeparator()
+            {
+                return separator;
+            }
+
+            public void SetSeparator(char a)
+            {
+                separator = a;
+            }
+
+            public char GetKeyValueSeparator()
+            {
+                return keyValueSeparator;
+            }
+
+            public void SetKeyValueSeparator(char a)
+            {
+                keyValueSeparator = a;
+            }
+
+            public Stream GetStream()
+            {
+                return (Stream)stream;
+            }
+
+            public PathBuilder(TextWriter a)
+            {
+                InitializeDiagnostics();
+                separator = ';';
+                keyValueSeparator = '=';
+                lineEnding = Resources2.StringTable.eh1msj65w(12960);
+                buffer = new StringBuilder();
+                fBpnQYKnxisYZusrG4D(this);
+                baseWriter = a;
+                StreamWriter streamWriter = a as StreamWriter;
+                if (streamWriter != null)
+                {
+                    stream = GetBaseStream(streamWriter);
+                }
+            }
+
+            public void Dispose2()
+            {
+                CloseWriter(baseWriter);
+                state = WriterState.Closed;
+            }
+
+            public void Flush2()
+            {
+                FlushWriter(baseWriter);
+            }
+
+            public override string ToString()
+            {
+                return baseWriter.ToString();
+            }
+
+            public void BeginSection(string a)
+            {
+                ThrowIfClosed();
+                state = WriterState.Writing;
+                WriteLine((string)ConcatThree(Resources2.StringTable.eh1msj65w(12968), a, Resources2.StringTable.eh1msj65w(12974)));
+            }
+
+            public void WriteEntry(string a, string b)
+            {
+                ThrowIfClosed();
+                state = WriterState.Writing;
+                WriteLine((string)ConcatFour(Resources2.StringTable.eh1msj65w(12980), a, Resources2.StringTable.eh1msj65w(12986), BuildRecord(b)));
+            }
+
+            public void WriteKeyValue(string a, string b)
+            {
+                ValidateState();
+                WriteLine((string)ConcatAll(new object[]
+                {
+                    a,
+                    Resources2.StringTable.eh1msj65w(12992),
+                    keyValueSeparator,
+                    Resources2.StringTable.eh1msj65w(12998),
+                    QuoteValue(b)
+                }));
+            }
+
+            public void WriteFullEntry(string a, string b, string e)
+            {
+                ValidateState();
+                WriteLine((string)ConcatAll(new object[]
+                {
+                    a,
+                    Resources2.StringTable.eh1msj65w(13004),
+                    keyValueSeparator,
+                    Resources2.StringTable.eh1msj65w(13010),
+                    QuoteValue(b),
+                    BuildRecord(e)
+                }));
+            }
+
+            private int padWidth;
+
+            private bool isEnabled;
+
+            private WriterState state;
+
+            private char separator;
+
+            private char keyValueSeparator;
+
+            private object baseWriter;
+
+            private object lineEnding;
+
+            private object buffer;
+
+            private object stream;
+
+            private bool disposed;
+        }
+    }
+}

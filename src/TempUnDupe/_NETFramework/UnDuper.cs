@@ -1,0 +1,515 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+
+namespace HardwareInfo
+{
+	internal sealed partial class Bridge
+	{
+		internal sealed partial class CallSites
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void DisposeObject(object target)
+			{
+				((IDisposable)target).Dispose();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object GetItemAt(object collection, int index)
+			{
+				return ((SectionCollection)collection).eWTycRdnM(index);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object GetNodeValue(object record)
+			{
+				return ((LicenseRecord)record).Name();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object GetNodeAlternate(object record)
+			{
+				return ((LicenseRecord)record).Prefix();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void AddPair(object builder, object key, object value)
+			{
+				((PathBuilder)builder).WriteEntry((string)key, (string)value);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object GetIndexedItem(object record, int index)
+			{
+				return ((LicenseRecord)record).ColumnAt(index);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static CellKind ReadKind(object column)
+			{
+				return ((ColumnDefinition)column).GetKind();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadPath(object column)
+			{
+				return ((ColumnDefinition)column).GetPath();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadName(object column)
+			{
+				return ((ColumnDefinition)column).GetName();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadCulture(object column)
+			{
+				return ((ColumnDefinition)column).GetCulture();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void AddTriple(object builder, object first, object second, object third)
+			{
+				((PathBuilder)builder).WriteFullEntry((string)first, (string)second, (string)third);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static int GetSize(object record)
+			{
+				return ((LicenseRecord)record).Count2();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static int GetListCount(object collection)
+			{
+				return ((SectionCollection)collection).Count;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void ResetPairs(object builder)
+			{
+				((PathBuilder)builder).Dispose2();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void CloseWriter(object writer)
+			{
+				((TextWriter)writer).Close();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void SetOpenState(object tokenizer, bool value)
+			{
+				((CsvTokenizer)tokenizer).SetIsOpen(value);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static CellKind ReadSinkKind(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetKind();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadSuffix(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetSuffix();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static int AddToList(object list, object item)
+			{
+				return ((ArrayList)list).Add(item);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void WritePath(object record, object value)
+			{
+				((LicenseRecord)record).BuildKeys((string)value);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadLabel(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetLabel();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object FindItem(object collection, object name)
+			{
+				return ((SectionCollection)collection).eVo1oc3Ju((string)name);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void AppendItem(object collection, object name)
+			{
+				((SectionCollection)collection).Remove2((string)name);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void AppendNode(object collection, object record)
+			{
+				((SectionCollection)collection).Add2((LicenseRecord)record);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object ReadBody(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetBody();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void SetTriple(object record, object first, object second, object third)
+			{
+				((LicenseRecord)record).Add3((string)first, (string)second, (string)third);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static bool IsReady(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).ReadKeyValue();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void ResetSink(object tokenizer)
+			{
+				((CsvTokenizer)tokenizer).CloseReader();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void SetEnabled(object tokenizer, bool value)
+			{
+				((CsvTokenizer)tokenizer).SetEndOfLine(value);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void WriteChars(object tokenizer, object chars)
+			{
+				((CsvTokenizer)tokenizer).SetAssignmentChars((char[])chars);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void SetLocked(object tokenizer, bool value)
+			{
+				((CsvTokenizer)tokenizer).SetIsLocked(value);
+			}
+		}
+
+		[Serializable]
+		internal sealed class ParseException : SystemException
+		{
+			private object source;
+			private object detailText = "";
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public int GetLength()
+			{
+				if (source != null)
+				{
+					return LengthOf(source);
+				}
+				return 0;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public int GetOffset()
+			{
+				if (source != null)
+				{
+					return OffsetOf(source);
+				}
+				return 0;
+			}
+
+			public override string Message
+			{
+				[MethodImpl(MethodImplOptions.NoInlining)]
+				get
+				{
+					if (source == null)
+					{
+						return base.Message;
+					}
+					return (string)FormatWith(InvariantCulture(), Resources2.StringTable.eh1msj65w(12412), new object[] { base.Message, GetOffset(), GetLength() });
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public ParseException()
+			{
+				Fail();
+				detailText = Resources2.StringTable.eh1msj65w(12478);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public ParseException(string message, Exception innerException)
+				: base(message, innerException)
+			{
+				Fail();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public ParseException(string message)
+				: base(message)
+			{
+				Fail();
+				detailText = message;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			protected ParseException(SerializationInfo info, StreamingContext context)
+				: base(info, context)
+			{
+				Fail();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override void GetObjectData(SerializationInfo info, StreamingContext context)
+			{
+				base.GetObjectData(info, context);
+				if (source != null)
+				{
+					AddIntValue(info, Resources2.StringTable.eh1msj65w(12524), OffsetOf(source));
+					AddIntValue(info, Resources2.StringTable.eh1msj65w(12548), LengthOf(source));
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static int LengthOf(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetLength();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static int OffsetOf(object tokenizer)
+			{
+				return ((CsvTokenizer)tokenizer).GetOffset();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object InvariantCulture()
+			{
+				return CultureInfo.InvariantCulture;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static object FormatWith(object provider, object format, object args)
+			{
+				return string.Format((IFormatProvider)provider, (string)format, (object[])args);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void Fail()
+			{
+				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void AddIntValue(object info, object name, int value)
+			{
+				((SerializationInfo)info).AddValue((string)name, value);
+			}
+		}
+
+		internal class MarkerAttribute : Attribute
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public MarkerAttribute(ulong value)
+			{
+				Fail();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void Fail()
+			{
+				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+			}
+		}
+
+		[MarkerAttribute(9223372036854775908UL)]
+		internal class ColumnDefinition
+		{
+			private CellKind kind;
+			private object path;
+			private object name;
+			private object culture;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public CellKind GetKind()
+			{
+				return kind;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public void SetKind(CellKind value)
+			{
+				kind = value;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetName()
+			{
+				return (string)name;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public void SetName(string value)
+			{
+				name = value;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetPath()
+			{
+				return (string)path;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetCulture()
+			{
+				return (string)culture;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public void SetCulture(string value)
+			{
+				culture = value;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			protected internal ColumnDefinition(string path, string name, CellKind kind, string culture)
+			{
+				EnsureInitialized();
+				this.path = path;
+				this.name = name;
+				this.kind = kind;
+				this.culture = culture;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void EnsureInitialized()
+			{
+				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+			}
+		}
+
+		internal partial class CsvTokenizer : IDisposable
+		{
+			private int lineNumber;
+			private int columnNumber;
+			private CellKind cellKind;
+			private object reader;
+			private bool isOpen;
+			private object label;
+			private object body;
+			private object lineBuilder;
+			private ReadMode mode;
+			private bool hasSuffix;
+			private bool disposed;
+			private bool isLocked;
+			private bool endOfLine;
+			private object delimiterChars;
+			private object trimChars;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetLabel()
+			{
+				return label.ToString();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetBody()
+			{
+				return body.ToString();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public CellKind GetKind()
+			{
+				return cellKind;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public string GetSuffix()
+			{
+				if (!hasSuffix)
+				{
+					return null;
+				}
+				return lineBuilder.ToString();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public int GetOffset()
+			{
+				return lineNumber;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public int GetLength()
+			{
+				return columnNumber;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public bool GetIsOpen()
+			{
+				return isOpen;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public void SetIsOpen(bool value)
+			{
+				isOpen = value;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public ReadMode GetMode()
+			{
+				return mode;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public bool GetIsLocked()
+			{
+				return isLocked;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public void SetIsLocked(bool value)
+			{
+				isLocked = value;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public bool GetIsHidden()
+			{
+				return endOfLine;
+			}
+		}
+	}
+}
