@@ -1,5 +1,5 @@
 using DeDuplicatorUtility.Utility;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using System;
 using System.Windows;
 using System.Windows.Threading;
@@ -28,6 +28,7 @@ namespace DeDuplicatorUtility
         public NotifyIconDisplay()
         {
             InitializeComponent();
+            tbIcon.ForceCreate(false);
 
             deDuplicatorDispTimer = new DispatcherTimer();
             deDuplicatorDispTimer.Interval = TimeSpan.FromSeconds(60);

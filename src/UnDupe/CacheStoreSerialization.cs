@@ -30,7 +30,7 @@ namespace HardwareInfo
                 AddRecordEntry(i, Resources2.StringTable.GetString(21546), IsHorizontal.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21596), HasProductName.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21634), HasLicenseKey.ToString(), "");
-                AddRecordEntry(i, Resources2.StringTable.GetString(21672), eIkROostk8.ToString(), "");
+                AddRecordEntry(i, Resources2.StringTable.GetString(21672), IsActive.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21714), HasVersion.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21752), IsComplete.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21806), Dock.ToString(), "");

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using DeDupeLogic;
 using DirectoryCrawler;
 
 namespace DeDuplicatorUtility

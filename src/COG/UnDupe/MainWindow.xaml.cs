@@ -9,10 +9,6 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32;
-using Logging;
-using ErrorHandler;
-using Directory_Crawler;
-using Comparers;
 using DeDuplicatorUtility.Properties;
 
 namespace DeDuplicatorUtility

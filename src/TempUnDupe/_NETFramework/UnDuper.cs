@@ -199,7 +199,7 @@ namespace HardwareInfo
 		}
 
 		[Serializable]
-		internal sealed class ParseException : SystemException
+		internal sealed partial class ParseException : SystemException
 		{
 			private object source;
 			private object detailText = "";

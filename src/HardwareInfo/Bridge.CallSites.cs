@@ -1,0 +1,229 @@
+using System.Collections;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace HardwareInfo
+{
+	internal sealed partial class Bridge
+	{
+		// The INI document: sections of keys, values and comments, read through CsvTokenizer
+		// and written through PathBuilder.
+		internal sealed partial class CallSites
+		{
+			private object sections;
+
+			private object initialComments;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public CallSites()
+			{
+				sections = new SectionCollection();
+				initialComments = new ArrayList();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public CallSites(Stream a)
+				: this()
+			{
+				Load(new CsvTokenizer(new StreamReader(a)));
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public SectionCollection eskuhvkO8()
+			{
+				return (SectionCollection)sections;
+			}
+
+			public SectionCollection Sections
+			{
+				[MethodImpl(MethodImplOptions.NoInlining)]
+				get
+				{
+					return eskuhvkO8();
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			private void Load(CsvTokenizer a)
+			{
+				LicenseRecord section = null;
+				SetOpenState(a, false);
+				try
+				{
+					while (IsReady(a))
+					{
+						switch (ReadSinkKind(a))
+						{
+							case CellKind.Comment:
+								if (section == null)
+								{
+									AddToList(initialComments, ReadSuffix(a));
+								}
+								else
+								{
+									WritePath(section, ReadSuffix(a));
+								}
+								break;
+							case CellKind.Section:
+								if (FindItem(sections, ReadLabel(a)) != null)
+								{
+									AppendItem(sections, ReadLabel(a));
+								}
+								section = new LicenseRecord((string)ReadLabel(a), (string)ReadSuffix(a));
+								AppendNode(sections, section);
+								break;
+							case CellKind.Key:
+								if (section.GetValue((string)ReadLabel(a)) == null)
+								{
+									SetTriple(section, ReadLabel(a), ReadBody(a), ReadSuffix(a));
+								}
+								break;
+						}
+					}
+				}
+				finally
+				{
+					ResetSink(a);
+				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public void eMmRGo5NK(TextWriter a)
+			{
+				PathBuilder builder = new PathBuilder(a);
+				WriteTo(builder);
+				builder.Flush2();
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public void Save(TextWriter a)
+			{
+				eMmRGo5NK(a);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public void Save(string a)
+			{
+				PathBuilder builder = new PathBuilder(new StreamWriter(a));
+				WriteTo(builder);
+				ResetPairs(builder);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			private void WriteTo(PathBuilder a)
+			{
+				foreach (string comment in (ArrayList)initialComments)
+				{
+					a.WriteField(comment);
+				}
+				for (int j = 0; j < GetListCount(sections); j++)
+				{
+					object record = GetItemAt(sections, j);
+					AddPair(a, GetNodeValue(record), GetNodeAlternate(record));
+					for (int i = 0; i < GetSize(record); i++)
+					{
+						object column = GetIndexedItem(record, i);
+						switch (ReadKind(column))
+						{
+							case CellKind.Key:
+								AddTriple(a, ReadPath(column), ReadName(column), ReadCulture(column));
+								break;
+							case CellKind.Comment:
+								a.WriteField((string)ReadCulture(column));
+								break;
+						}
+					}
+				}
+			}
+		}
+
+		internal partial class SectionCollection
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public LicenseRecord eWTycRdnM(int a)
+			{
+				return this[a];
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public LicenseRecord eVo1oc3Ju(string a)
+			{
+				return this[a];
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public void Add(LicenseRecord a)
+			{
+				Add2(a);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void NqkU70Kc8a0CJ17pEIV(object a)
+			{
+			}
+		}
+
+		internal sealed partial class LicenseRecord
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public void Add(string key, string value, string comment)
+			{
+				Add3(key, value, comment);
+			}
+		}
+
+		internal sealed partial class ColumnList
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void T3BK4mZNdAovM8AbkjB(object a)
+			{
+			}
+		}
+
+		internal sealed partial class ListDictionaryEnumerator
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void H2xeAEZo5GPXLWt38hn(object a)
+			{
+			}
+		}
+
+		internal partial class PathBuilder
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static void fBpnQYKnxisYZusrG4D(object a)
+			{
+			}
+		}
+
+		internal partial class CsvTokenizer
+		{
+			// the assignment characters
+			private object e3pRRafkO9;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			private bool IsAssignmentChar(int a)
+			{
+				return IsSeparator(a);
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			private bool IsEndOfLine(int a)
+			{
+				return IsLineEnd(a);
+			}
+		}
+
+		internal sealed partial class ParseException
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public ParseException(CsvTokenizer a, string b)
+				: base(b)
+			{
+				Fail();
+				source = a;
+				detailText = b;
+			}
+		}
+	}
+}
