@@ -72,7 +72,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private byte[] eh1msj65w(byte[] a)
 			{
-				if (scratchSlot2 == null)
+				if ((object)scratchSlot2 == null)
 				{
 					throw new CryptographicException(Resources2.StringTable.GetString(11838));
 				}
@@ -98,7 +98,7 @@ namespace HardwareInfo
 				result.Exponent = (byte[])BigNumberToBytes(scratchSlot1);
 				if (includePrivateParameters)
 				{
-					if (scratchSlot2 == null)
+					if ((object)scratchSlot2 == null)
 					{
 						throw new CryptographicException(Resources2.StringTable.GetString(11838));
 					}
