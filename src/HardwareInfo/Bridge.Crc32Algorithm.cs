@@ -54,13 +54,6 @@ namespace HardwareInfo
 				}
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public Crc32Algorithm(RSAParameters a)
-			{
-				InitializeRuntimeSupport();
-				ImportParameters(a);
-			}
-
 			// The public operation: data ^ e mod n.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public byte[] e9hbgLJxU(byte[] a)

@@ -285,7 +285,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ResolveKeyMaterialC(bool a, bool b, bool e, bool i)
 			{
-				return BuildStatusLine(a, b, e, i);
+				return BuildStatusDetail(a, b, e, i);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
