@@ -120,6 +120,23 @@ namespace Undupe.Tests
         }
 
         [Fact]
+        public void ReportForBytesLeavesThePathsOutAndReportWithSetupAddsTheMessages()
+        {
+            Bridge.CacheStore store = new Bridge.CacheStore();
+            store.CurrentValue = "data.txt";
+            Bridge bridge = new Bridge();
+
+            Bridge.SectionCollection full = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.SerializeCompressed()), true))).Sections;
+            Bridge.SectionCollection forBytes = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeToBytes()), true))).Sections;
+            Bridge.SectionCollection withSetup = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeWithSetup()), true))).Sections;
+
+            Assert.Equal("data.txt", full["LicenseSettingsPaths"].GetValue("CurrentFilePath"));
+            Assert.Null(full["LicenseSettingsMessages"]);
+            Assert.Null(forBytes["LicenseSettingsPaths"]);
+            Assert.Equal(store.Owner, withSetup["LicenseSettingsMessages"].GetValue("OwnerMessage"));
+        }
+
+        [Fact]
         public void MissingOrUnreadableSettingsTakeTheirDefaults()
         {
             Bridge.CacheStore loaded = Load(Encoding.UTF8.GetBytes(
