@@ -146,13 +146,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static string FormatBytes(object a)
 			{
-				return Convert.ToBase64String((byte[])a);
+				return (string)ChecksumProcessor.EncodeBase64(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static byte[] DecodeKey(object a)
 			{
-				return Convert.FromBase64String((string)a);
+				return (byte[])ChecksumProcessor.DecodeBase64(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -224,7 +224,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object StreamToArray(object a)
 			{
-				return ((MemoryStream)a).ToArray();
+				return ToByteArray(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -234,15 +234,9 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void CloseStream(object a)
-			{
-				((Stream)a).Close();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void WriteToStream(object a, object b, int e, int i)
 			{
-				((Stream)a).Write((byte[])b, e, i);
+				WriteStreamBytes(a, b, e, i);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -161,7 +161,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object P2wlIrTUoVITQ7PPuk9(object a, object b)
 			{
-				return ((HashAlgorithm)a).ComputeHash((byte[])b);
+				return ComputeHashBytes(a, b);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,13 +173,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object aK8jVST7O8uuMbp4K1g(object a)
 			{
-				return Convert.FromBase64String((string)a);
+				return ChecksumProcessor.DecodeBase64(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object gXRgRvTLgHVKNqATrvM(object a)
 			{
-				return Convert.ToBase64String((byte[])a);
+				return ChecksumProcessor.EncodeBase64(a);
 			}
 
 			// metadata token -> the hash type HashAlgorithm.Create returns
