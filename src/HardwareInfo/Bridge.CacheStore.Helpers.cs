@@ -176,25 +176,25 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void AddRecordEntry(object a, object b, object e, object i)
 			{
-				((LicenseRecord)a).Add3((string)b, (string)e, (string)i);
+				InvokeTripleStringAction(a, b, e, i);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void AddRecord(object a, object b)
 			{
-				((SectionCollection)a).Add2((LicenseRecord)b);
+				InvokeWithNestedArgument(a, b);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetRecords(object a)
 			{
-				return ((CallSites)a).Sections;
+				return InvokeNoArgFunction(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadRoot(object a)
 			{
-				return ((CallSites)a).Sections;
+				return GetRecords(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -212,13 +212,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void SerializeTo(object a, object b)
 			{
-				((CallSites)a).Save((TextWriter)b);
+				WriteToTextWriter(a, b);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object EncodeStream(object a, object b, bool e)
 			{
-				return ((Bridge)a).EncryptStream((MemoryStream)b, e);
+				return Bridge.EncryptStream(a, b, e);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
