@@ -437,6 +437,12 @@ namespace DeDuplicatorUtility
 
             // a set that keeps one file is no longer a duplicate
             List<FSFileInfo> remaining = this.lstFileInfoObj.Except(deleted).GroupBy(f => f.DuplicateSet).Where(g => g.Count() > 1).SelectMany(g => g).ToList();
+            foreach (IGrouping<string, FSFileInfo> duplicateSet in remaining.GroupBy(f => f.DuplicateSet))
+            {
+                // the first file left in a set is no longer a copy
+                duplicateSet.First().IsDuplicate = false;
+            }
+
             this.SetListItemsSource(this.lvDuplicateFiles, remaining);
         }
 

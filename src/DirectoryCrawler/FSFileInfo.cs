@@ -43,6 +43,6 @@ namespace DirectoryCrawler
         /// <summary>
         /// Gets whether it is a copy after the first of its set (shown in red)
         /// </summary>
-        public bool IsDuplicate { get; private set; }
+        public bool IsDuplicate { get; internal set; }
     }
 }

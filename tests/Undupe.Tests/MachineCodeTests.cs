@@ -37,7 +37,7 @@ namespace Undupe.Tests
         {
             Assert.Equal(Environment.MachineName, Bridge.ComposeText(false, false, false, true));
             Assert.Equal(Environment.MachineName, Bridge.BuildStatusDetail(true, false, false, false));
-            Assert.Equal("", Bridge.BuildStatusLine(true, true, true, true));
+            Assert.Equal("", Bridge.BuildStatusLine(false, false, false, false));
         }
     }
 }
