@@ -42,6 +42,8 @@ namespace DeDuplicatorUtility
 
         void deDuplicatorDispTimer_Tick(object sender, EventArgs e)
         {
+            // next tick just after the next minute starts, so a late tick skips no minute
+            deDuplicatorDispTimer.Interval = TimeSpan.FromSeconds(60 - DateTime.Now.Second);
             if (NotifyIconDisplay.noOfDays > 0)
             {
                 if (IsDeDuplicatorScheduled(startDate, noOfDays, scheduleTime))
@@ -120,7 +122,7 @@ namespace DeDuplicatorUtility
             int ldays = ts.Days;
             bool status = false;
 
-            if (ldays % iNoOfDays == 0)
+            if (ts >= TimeSpan.Zero && ldays % iNoOfDays == 0)
             {
                 DateTime datetimeNow = DateTime.Now;
                 if (datetimeNow.ToString("hh:mm tt") == dtScheduledTime.ToString("hh:mm tt"))

@@ -193,7 +193,7 @@ namespace HardwareInfo
 				case '\r':
 				case ' ':
 					this.SkipWhitespace();
-					this.ParseKeyValue();
+					result = this.ParseKeyValue();
 					break;
 				case '\n':
 					this.ReadChar();

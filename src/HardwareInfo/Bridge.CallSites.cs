@@ -73,6 +73,10 @@ namespace HardwareInfo
 								AppendNode(sections, section);
 								break;
 							case CellKind.Key:
+								if (section == null)
+								{
+									throw new ParseException(a, Resources2.StringTable.eh1msj65w(12290));
+								}
 								if (section.GetValue((string)ReadLabel(a)) == null)
 								{
 									SetTriple(section, ReadLabel(a), ReadBody(a), ReadSuffix(a));

@@ -41,7 +41,7 @@ namespace HardwareInfo
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal byte[] EncodeStream(MemoryStream a, byte[] key, bool encrypt, bool compress)
 		{
-			SymmetricAlgorithm algorithm = Aes.Create();
+			using SymmetricAlgorithm algorithm = Aes.Create();
 			SetCipherMode(algorithm, CipherMode.CBC);
 			byte[] secret = (byte[])ComputeHashBytes(CreateSha256Hasher(), key);
 			byte[] iv = (byte[])ComputeHashBytes(MD5.Create(), key);
@@ -53,12 +53,14 @@ namespace HardwareInfo
 				{
 					data = Deflate(data, CompressionMode.Compress);
 				}
-				CryptoStream crypto = new CryptoStream(output, (ICryptoTransform)CreateEncryptor2(algorithm, secret, iv), CryptoStreamMode.Write);
+				using ICryptoTransform encryptor = (ICryptoTransform)CreateEncryptor2(algorithm, secret, iv);
+				using CryptoStream crypto = new CryptoStream(output, encryptor, CryptoStreamMode.Write);
 				WriteStreamBytes(crypto, data, 0, data.Length);
 				FlushCryptoStream(crypto);
 				return (byte[])ToByteArray(output);
 			}
-			CryptoStream plain = new CryptoStream(new MemoryStream(data), (ICryptoTransform)CreateDecryptor2(algorithm, secret, iv), CryptoStreamMode.Read);
+			using ICryptoTransform decryptor = (ICryptoTransform)CreateDecryptor2(algorithm, secret, iv);
+			using CryptoStream plain = new CryptoStream(new MemoryStream(data), decryptor, CryptoStreamMode.Read);
 			plain.CopyTo(output);
 			data = (byte[])ToByteArray(output);
 			if (compress)

@@ -127,7 +127,8 @@ namespace HardwareInfo
 			string result = string.Empty;
 			try
 			{
-				ManagementObjectCollection collection = (ManagementObjectCollection)RunManagementQuery(new ManagementObjectSearcher(Resources2.StringTable.GetString(7644)));
+				using ManagementObjectSearcher searcher = new ManagementObjectSearcher(Resources2.StringTable.GetString(7644));
+				using ManagementObjectCollection collection = (ManagementObjectCollection)RunManagementQuery(searcher);
 				foreach (ManagementBaseObject managementObject in collection)
 				{
 					object value = GetManagementValue(managementObject, Resources2.StringTable.GetString(6168));

@@ -83,6 +83,7 @@ namespace Undupe.Tests
         [InlineData("[S]\nbroken line\n", "Expected assignment operator (=) - Line: 2, Position: 12.")]
         [InlineData("[S]\nKey = \"open\n", "Expected closing quote (\") - Line: 2, Position: 12.")]
         [InlineData("[S\n", "Expected section end (]) - Line: 1, Position: 3.")]
+        [InlineData("Key = 1\n[S]\n", "Expected section start ([) - Line: 2, Position: 1.")]
         public void MalformedLineRaisesParseExceptionWithLineAndColumn(string text, string message)
         {
             Bridge.ParseException error = Assert.Throws<Bridge.ParseException>(() => Read(text));

@@ -19,7 +19,7 @@ namespace DeDuplicatorUtility
         private bool IsScheduleInfoValid()
         {
             int iRepeatEvery;
-            if (!((int.TryParse(txtEvery.Text, out iRepeatEvery))) || iRepeatEvery == 0)
+            if (!((int.TryParse(txtEvery.Text, out iRepeatEvery))) || iRepeatEvery <= 0)
             {
                 MessageBox.Show(GetResourceTextByKey("NumbersTimeErr"), this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 txtEvery.Focus();

@@ -121,7 +121,8 @@ namespace HardwareInfo
 				
 				public void Remove(object key) {
 					RemoveTableItem(keyTable, key);
-					RemoveListItemAt(list, IndexOfKey(key));
+					if (IndexOfKey(key) >= 0)
+						RemoveListItemAt(list, IndexOfKey(key));
 				}
 				
 				public void RemoveAt2(int index) {

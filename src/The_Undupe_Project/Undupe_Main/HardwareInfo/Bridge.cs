@@ -72,6 +72,7 @@ namespace HardwareInfo
 							continue;
 						}
 						AppendString(body, pending.ToString());
+						continue;
 					}
 					if (endOfLine && IsDelimiter(c))
 					{
