@@ -10,7 +10,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void LoadLicense(CallSites source)
             {
-                if (!Resources2.StringTable.IsSet(336))
+                if (!Resources2.StringTable.IsFlagSet(336))
                     return;
 
                 Func<int, string> text = Resources2.StringTable.GetString;

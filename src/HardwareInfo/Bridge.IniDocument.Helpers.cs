@@ -235,7 +235,7 @@ namespace HardwareInfo
 					{
 						return base.Message;
 					}
-					return (string)FormatWith(InvariantCulture(), Resources2.StringTable.eh1msj65w(12412), new object[] { base.Message, GetOffset(), GetLength() });
+					return (string)FormatWith(InvariantCulture(), Resources2.StringTable.GetString(12412), new object[] { base.Message, GetOffset(), GetLength() });
 				}
 			}
 
@@ -243,7 +243,7 @@ namespace HardwareInfo
 			public ParseException()
 			{
 				Fail();
-				detailText = Resources2.StringTable.eh1msj65w(12478);
+				detailText = Resources2.StringTable.GetString(12478);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,8 +274,8 @@ namespace HardwareInfo
 				base.GetObjectData(info, context);
 				if (source != null)
 				{
-					AddIntValue(info, Resources2.StringTable.eh1msj65w(12524), OffsetOf(source));
-					AddIntValue(info, Resources2.StringTable.eh1msj65w(12548), LengthOf(source));
+					AddIntValue(info, Resources2.StringTable.GetString(12524), OffsetOf(source));
+					AddIntValue(info, Resources2.StringTable.GetString(12548), LengthOf(source));
 				}
 			}
 

@@ -75,7 +75,7 @@ namespace HardwareInfo
 							case CellKind.Key:
 								if (section == null)
 								{
-									throw new ParseException(a, Resources2.StringTable.eh1msj65w(12290));
+									throw new ParseException(a, Resources2.StringTable.GetString(12290));
 								}
 								if (section.GetValue((string)ReadLabel(a)) == null)
 								{

@@ -12,7 +12,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private void ReadField()
 			{
-				if (!Resources2.StringTable.e9hbgLJxU(304))
+				if (!Resources2.StringTable.IsFlagSet(304))
 				{
 					return;
 				}
@@ -38,7 +38,7 @@ namespace HardwareInfo
 					}
 					if (quoted && IsLineEnd(c))
 					{
-						throw new ParseException(this, Resources2.StringTable.eh1msj65w(12720));
+						throw new ParseException(this, Resources2.StringTable.GetString(12720));
 					}
 					if (isLocked && c == '\\')
 					{
@@ -100,7 +100,7 @@ namespace HardwareInfo
 				{
 					if (IsLineEnd(c))
 					{
-						throw new ParseException(this, Resources2.StringTable.eh1msj65w(12776));
+						throw new ParseException(this, Resources2.StringTable.GetString(12776));
 					}
 					AppendChar(label, (char)ReadChar());
 					c = PeekChar();

@@ -141,7 +141,7 @@ namespace HardwareInfo
 			{
 				if (a.Length < 1)
 				{
-					throw new ArgumentException(Resources2.StringTable.eh1msj65w(12576));
+					throw new ArgumentException(Resources2.StringTable.GetString(12576));
 				}
 				this.e3pRRafkO9 = a;
 			}
@@ -239,7 +239,7 @@ namespace HardwareInfo
 				{
 					if (this.IsEndOfLine(num))
 					{
-						throw new ParseException(this, string.Format(Resources2.StringTable.eh1msj65w(12648), ((char[])this.e3pRRafkO9)[0]));
+						throw new ParseException(this, string.Format(Resources2.StringTable.GetString(12648), ((char[])this.e3pRRafkO9)[0]));
 					}
 					((StringBuilder)this.label).Append((char)this.ReadChar());
 					num = this.PeekChar();

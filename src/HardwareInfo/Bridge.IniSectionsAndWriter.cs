@@ -25,7 +25,7 @@ namespace HardwareInfo
 
             public void BuildKeys(string a)
             {
-                string text = (string)ConcatStrings(Resources2.StringTable.eh1msj65w(12828), index);
+                string text = (string)ConcatStrings(Resources2.StringTable.GetString(12828), index);
                 ColumnDefinition columnDefinition = new ColumnDefinition(text, null, CellKind.Comment, a);
                 AddToTable(columns, text, columnDefinition);
                 index++;
@@ -142,7 +142,7 @@ namespace HardwareInfo
             {
                 if (ContainsSection(innerTable, a))
                 {
-                    throw new ArgumentException(Resources2.StringTable.eh1msj65w(12848));
+                    throw new ArgumentException(Resources2.StringTable.GetString(12848));
                 }
                 AddSection(innerTable, GetSectionName(a), a);
             }
@@ -277,7 +277,7 @@ namespace HardwareInfo
             {
                 if (a < 0)
                 {
-                    throw new ArgumentException(Resources2.StringTable.eh1msj65w(12902));
+                    throw new ArgumentException(Resources2.StringTable.GetString(12902));
                 }
                 padWidth = a;
                 RemoveFromBuilder(buffer, 0, GetBuilderLength(buffer));
@@ -332,7 +332,7 @@ namespace HardwareInfo
                 InitializeDiagnostics();
                 separator = ';';
                 keyValueSeparator = '=';
-                lineEnding = Resources2.StringTable.eh1msj65w(12960);
+                lineEnding = Resources2.StringTable.GetString(12960);
                 buffer = new StringBuilder();
                 fBpnQYKnxisYZusrG4D(this);
                 baseWriter = a;
@@ -363,14 +363,14 @@ namespace HardwareInfo
             {
                 ThrowIfClosed();
                 state = WriterState.Writing;
-                WriteLine((string)ConcatThree(Resources2.StringTable.eh1msj65w(12968), a, Resources2.StringTable.eh1msj65w(12974)));
+                WriteLine((string)ConcatThree(Resources2.StringTable.GetString(12968), a, Resources2.StringTable.GetString(12974)));
             }
 
             public void WriteEntry(string a, string b)
             {
                 ThrowIfClosed();
                 state = WriterState.Writing;
-                WriteLine((string)ConcatFour(Resources2.StringTable.eh1msj65w(12980), a, Resources2.StringTable.eh1msj65w(12986), BuildRecord(b)));
+                WriteLine((string)ConcatFour(Resources2.StringTable.GetString(12980), a, Resources2.StringTable.GetString(12986), BuildRecord(b)));
             }
 
             public void WriteKeyValue(string a, string b)
@@ -379,9 +379,9 @@ namespace HardwareInfo
                 WriteLine((string)ConcatAll(new object[]
                 {
                     a,
-                    Resources2.StringTable.eh1msj65w(12992),
+                    Resources2.StringTable.GetString(12992),
                     keyValueSeparator,
-                    Resources2.StringTable.eh1msj65w(12998),
+                    Resources2.StringTable.GetString(12998),
                     QuoteValue(b)
                 }));
             }
@@ -392,9 +392,9 @@ namespace HardwareInfo
                 WriteLine((string)ConcatAll(new object[]
                 {
                     a,
-                    Resources2.StringTable.eh1msj65w(13004),
+                    Resources2.StringTable.GetString(13004),
                     keyValueSeparator,
-                    Resources2.StringTable.eh1msj65w(13010),
+                    Resources2.StringTable.GetString(13010),
                     QuoteValue(b),
                     BuildRecord(e)
                 }));

@@ -8,7 +8,7 @@ namespace HardwareInfo {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string ComposeText(bool a, bool b, bool e, bool i) {
             string text = default(string);
-            bool resume = Resources2.StringTable.CheckFlag(96);
+            bool resume = Resources2.StringTable.IsFlagSet(96);
             if (!resume) {
                 text = "";
                 if (a) {
@@ -39,7 +39,7 @@ namespace HardwareInfo {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string ComposeAlternateText(bool a, bool b, bool e, bool i) {
             string text = default(string);
-            bool resume = Resources2.StringTable.CheckFlag(100);
+            bool resume = Resources2.StringTable.IsFlagSet(100);
             if (!resume) {
                 text = "";
                 if (a) {
@@ -72,7 +72,7 @@ namespace HardwareInfo {
             string text = default(string);
             MD5 md5 = default(MD5);
             byte[] hash = default(byte[]);
-            bool resume = Resources2.StringTable.CheckFlag(104);
+            bool resume = Resources2.StringTable.IsFlagSet(104);
             if (!resume) {
                 text = "";
                 SetMachineKeyStore(true);
@@ -129,7 +129,7 @@ namespace HardwareInfo {
             string text = default(string);
             MD5 md5 = default(MD5);
             byte[] hash = default(byte[]);
-            bool resume = Resources2.StringTable.CheckFlag(108);
+            bool resume = Resources2.StringTable.IsFlagSet(108);
             if (!resume) {
                 text = "";
                 SetMachineKeyStore(true);

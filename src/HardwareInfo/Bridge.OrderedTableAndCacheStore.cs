@@ -444,7 +444,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public CacheStore()
 			{
-				if (!Resources2.StringTable.e9hbgLJxU(308))
+				if (!Resources2.StringTable.IsFlagSet(308))
 				{
 					return;
 				}
@@ -465,7 +465,7 @@ namespace HardwareInfo
 				this.Padding = 9;
 				this.IsGrouped = true;
 				this.ExtraValue = "";
-				this.Description = Resources2.StringTable.eh1msj65w(13232);
+				this.Description = Resources2.StringTable.GetString(13232);
 				this.IsTransparent = true;
 				this.IsInverted = true;
 				this.IsChecked = true;
@@ -493,23 +493,23 @@ namespace HardwareInfo
 				this.ItemCount = 10;
 				this.Depth = 5;
 				this.IsOwned = true;
-				this.Source = Resources2.StringTable.eh1msj65w(13354);
+				this.Source = Resources2.StringTable.GetString(13354);
 				this.Target = "";
 				this.IsRoot = true;
 				this.IsSealed = true;
 				this.IsTemplate = true;
-				this.Owner = Resources2.StringTable.eh1msj65w(13380);
-				this.Parent = Resources2.StringTable.eh1msj65w(13564);
-				this.Alias = Resources2.StringTable.eh1msj65w(14208);
-				this.Reason = Resources2.StringTable.eh1msj65w(14478);
-				this.Format = Resources2.StringTable.eh1msj65w(14822);
-				this.Locale = Resources2.StringTable.eh1msj65w(15216);
+				this.Owner = Resources2.StringTable.GetString(13380);
+				this.Parent = Resources2.StringTable.GetString(13564);
+				this.Alias = Resources2.StringTable.GetString(14208);
+				this.Reason = Resources2.StringTable.GetString(14478);
+				this.Format = Resources2.StringTable.GetString(14822);
+				this.Locale = Resources2.StringTable.GetString(15216);
 				this.BorderColor = GetDefaultColor();
 				this.BackColor = XJFJG6Zr2WCDa4k1YIW(157, 211, 252);
 				this.IsBusy = true;
 				this.Buffer = new byte[0];
 				this.Decoder = new Bridge.CallSites();
-				this.Cursor = Resources2.StringTable.eh1msj65w(15390);
+				this.Cursor = Resources2.StringTable.GetString(15390);
 				this.IssueDate = GetCurrentTime();
 				this.Level = 1;
 				this.Entries = new Hashtable();

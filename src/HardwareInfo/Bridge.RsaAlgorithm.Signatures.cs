@@ -27,7 +27,7 @@ namespace HardwareInfo
                         if (hashLength != 20)
                         {
                             throw new ArgumentException(
-                                Resources2.StringTable.eh1msj65w(11516));
+                                Resources2.StringTable.GetString(11516));
                         }
                         padLength = keyByteLength - 3 - 35;
                         break;
@@ -38,7 +38,7 @@ namespace HardwareInfo
                         if (hashLength != 16)
                         {
                             throw new ArgumentException(
-                                Resources2.StringTable.eh1msj65w(11448));
+                                Resources2.StringTable.GetString(11448));
                         }
                         padLength = keyByteLength - 3 - 34;
                         break;
@@ -47,7 +47,7 @@ namespace HardwareInfo
                 if (padLength < 8)
                 {
                     throw new ArgumentException(
-                        Resources2.StringTable.eh1msj65w(11586));
+                        Resources2.StringTable.GetString(11586));
                 }
 
                 byte[] result = new byte[keyByteLength];
@@ -83,7 +83,7 @@ namespace HardwareInfo
                         break;
                 }
 
-                return eh1msj65w(result);
+                return ApplyPrivateKey(result);
             }
 
             //////////////////////////////////////////////////////////////////////////
@@ -103,7 +103,7 @@ namespace HardwareInfo
                 if (signature.Length != keyByteLength)
                     return false;
 
-                byte[] decr = e9hbgLJxU(signature);
+                byte[] decr = ApplyPublicKey(signature);
                 if (decr[0] != 0)
                     return false;
 
@@ -184,7 +184,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public override byte[] EncryptValue(byte[] rgb)
             {
-                return e9hbgLJxU(rgb);
+                return ApplyPublicKey(rgb);
             }
 
             //////////////////////////////////////////////////////////////////////////
@@ -192,7 +192,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public override byte[] DecryptValue(byte[] rgb)
             {
-                return eh1msj65w(rgb);
+                return ApplyPrivateKey(rgb);
             }
 
             //////////////////////////////////////////////////////////////////////////
@@ -203,7 +203,7 @@ namespace HardwareInfo
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return Resources2.StringTable.eh1msj65w(11618);
+                    return Resources2.StringTable.GetString(11618);
                 }
             }
 
@@ -212,7 +212,7 @@ namespace HardwareInfo
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return Resources2.StringTable.eh1msj65w(11652);
+                    return Resources2.StringTable.GetString(11652);
                 }
             }
 
@@ -312,7 +312,7 @@ namespace HardwareInfo
                 {
                     return HashIdentifier.Sha1;
                 }
-                throw new System.ArgumentException(Resources2.StringTable.eh1msj65w(11740));
+                throw new System.ArgumentException(Resources2.StringTable.GetString(11740));
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

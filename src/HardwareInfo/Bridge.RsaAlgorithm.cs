@@ -56,14 +56,14 @@ namespace HardwareInfo
 
 			// The public operation: data ^ e mod n.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public byte[] e9hbgLJxU(byte[] a)
+			public byte[] ApplyPublicKey(byte[] a)
 			{
 				return ApplyExponent(a, scratchSlot1);
 			}
 
 			// The private operation: data ^ d mod n.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			private byte[] eh1msj65w(byte[] a)
+			private byte[] ApplyPrivateKey(byte[] a)
 			{
 				if ((object)scratchSlot2 == null)
 				{
@@ -155,7 +155,7 @@ namespace HardwareInfo
 				{
 					return HashIdentifier.Md4;
 				}
-				throw new ArgumentException(Resources2.StringTable.eh1msj65w(11740));
+				throw new ArgumentException(Resources2.StringTable.GetString(11740));
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -74,7 +74,7 @@ namespace HardwareInfo
         {
             MemoryStream memoryStream = null;
             byte[] array;
-            if (!Resources2.StringTable.e9hbgLJxU(116))
+            if (!Resources2.StringTable.IsFlagSet(116))
             {
                 array = new byte[GetStringLength(a) / 3];
                 for (int num = 0; num < GetStringLength(a) / 3; num++)
@@ -98,7 +98,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static Bridge()
         {
-            if (!Resources2.StringTable.e9hbgLJxU(120))
+            if (!Resources2.StringTable.IsFlagSet(120))
             {
                 return;
             }

@@ -12,82 +12,82 @@ namespace HardwareInfo
 		public byte[] CollectHardwareReport()
 		{
 			CallSites callSites = new CallSites();
-			ManagementClass managementClass = new ManagementClass(Resources2.StringTable.eh1msj65w(6132));
+			ManagementClass managementClass = new ManagementClass(Resources2.StringTable.GetString(6132));
 			ManagementObjectCollection managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.eh1msj65w(6156));
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6168)].Value != null)
+				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6156));
+				if (managementObject.Properties[Resources2.StringTable.GetString(6168)].Value != null)
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6196), managementObject.Properties[Resources2.StringTable.eh1msj65w(6224)].Value.ToString(), "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6196), managementObject.Properties[Resources2.StringTable.GetString(6224)].Value.ToString(), "");
 				}
 				else
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6252), "", "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6252), "", "");
 				}
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6280)].Value != null)
+				if (managementObject.Properties[Resources2.StringTable.GetString(6280)].Value != null)
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6298), managementObject.Properties[Resources2.StringTable.eh1msj65w(6316)].Value.ToString(), "");
-				}
-				else
-				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6334), "", "");
-				}
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6352)].Value != null)
-				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6390), managementObject.Properties[Resources2.StringTable.eh1msj65w(6428)].Value.ToString(), "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6298), managementObject.Properties[Resources2.StringTable.GetString(6316)].Value.ToString(), "");
 				}
 				else
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6466), "", "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6334), "", "");
+				}
+				if (managementObject.Properties[Resources2.StringTable.GetString(6352)].Value != null)
+				{
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6390), managementObject.Properties[Resources2.StringTable.GetString(6428)].Value.ToString(), "");
+				}
+				else
+				{
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6466), "", "");
 				}
 				InvokeWithNestedArgument(InvokeNoArgFunction(callSites), record);
 				break;
 			}
-			managementClass = new ManagementClass(Resources2.StringTable.eh1msj65w(6504));
+			managementClass = new ManagementClass(Resources2.StringTable.GetString(6504));
 			managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.eh1msj65w(6538));
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6552)].Value != null)
+				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6538));
+				if (managementObject.Properties[Resources2.StringTable.GetString(6552)].Value != null)
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6580), managementObject.Properties[Resources2.StringTable.eh1msj65w(6608)].Value.ToString(), "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6580), managementObject.Properties[Resources2.StringTable.GetString(6608)].Value.ToString(), "");
 				}
 				else
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6636), "", "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6636), "", "");
 				}
 				InvokeWithNestedArgument(InvokeNoArgFunction(callSites), record);
 				break;
 			}
-			managementClass = new ManagementClass(Resources2.StringTable.eh1msj65w(6664));
+			managementClass = new ManagementClass(Resources2.StringTable.GetString(6664));
 			managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.eh1msj65w(6698));
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6720)].Value != null)
+				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6698));
+				if (managementObject.Properties[Resources2.StringTable.GetString(6720)].Value != null)
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6748), managementObject.Properties[Resources2.StringTable.eh1msj65w(6776)].Value.ToString(), "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6748), managementObject.Properties[Resources2.StringTable.GetString(6776)].Value.ToString(), "");
 				}
 				else
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6804), "", "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6804), "", "");
 				}
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6832)].Value != null)
+				if (managementObject.Properties[Resources2.StringTable.GetString(6832)].Value != null)
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6844), managementObject.Properties[Resources2.StringTable.eh1msj65w(6856)].Value.ToString(), "");
-				}
-				else
-				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6868), "", "");
-				}
-				if (managementObject.Properties[Resources2.StringTable.eh1msj65w(6880)].Value != null)
-				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6906), managementObject.Properties[Resources2.StringTable.eh1msj65w(6932)].Value.ToString(), "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6844), managementObject.Properties[Resources2.StringTable.GetString(6856)].Value.ToString(), "");
 				}
 				else
 				{
-					InvokeTripleStringAction(record, Resources2.StringTable.eh1msj65w(6958), "", "");
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6868), "", "");
+				}
+				if (managementObject.Properties[Resources2.StringTable.GetString(6880)].Value != null)
+				{
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6906), managementObject.Properties[Resources2.StringTable.GetString(6932)].Value.ToString(), "");
+				}
+				else
+				{
+					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6958), "", "");
 				}
 				InvokeWithNestedArgument(InvokeNoArgFunction(callSites), record);
 				break;
@@ -155,7 +155,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(6984);
+					text += Resources2.StringTable.GetString(6984);
 				}
 				text += GetSharedValueC();
 			}
@@ -163,7 +163,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(6990);
+					text += Resources2.StringTable.GetString(6990);
 				}
 				text += GetSharedValueD();
 			}
@@ -171,7 +171,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(6996);
+					text += Resources2.StringTable.GetString(6996);
 				}
 				text += GetSharedValueE();
 			}
@@ -190,7 +190,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(7002);
+					text += Resources2.StringTable.GetString(7002);
 				}
 				text += GetSharedValueC();
 			}
@@ -198,7 +198,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(7008);
+					text += Resources2.StringTable.GetString(7008);
 				}
 				text += GetSharedValueD();
 			}
@@ -206,7 +206,7 @@ namespace HardwareInfo
 			{
 				if (text.Length > 0)
 				{
-					text += Resources2.StringTable.eh1msj65w(7014);
+					text += Resources2.StringTable.GetString(7014);
 				}
 				text += GetSharedValueE();
 			}

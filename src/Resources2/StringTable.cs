@@ -48,33 +48,9 @@ namespace Resources2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static string eh1msj65w(int a)
-		{
-			return GetString(a);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool e9hbgLJxU(int a)
-		{
-			return GetString(a) == "1";
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool IsSet(int a)
-		{
-			return e9hbgLJxU(a);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool CheckFlag(int a)
-		{
-			return e9hbgLJxU(a);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool IsFlagSet(int a)
 		{
-			return e9hbgLJxU(a);
+			return GetString(a) == "1";
 		}
 	}
 }
