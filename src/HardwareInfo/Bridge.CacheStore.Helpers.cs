@@ -61,11 +61,6 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void RGhCjhZxi6BimtfrqFC(object a)
-			{
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static Color XJFJG6Zr2WCDa4k1YIW(int a, int b, int e)
 			{
 				return Color.FromArgb(a, b, e);
@@ -86,7 +81,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void InitializeEnvironment()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -306,7 +306,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void Fail()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -327,7 +327,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void Fail()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void EnsureInitialized()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 		}
 

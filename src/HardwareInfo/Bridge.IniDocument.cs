@@ -160,11 +160,6 @@ namespace HardwareInfo
 			{
 				Add2(a);
 			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void NqkU70Kc8a0CJ17pEIV(object a)
-			{
-			}
 		}
 
 		internal sealed partial class LicenseRecord
@@ -173,30 +168,6 @@ namespace HardwareInfo
 			public void Add(string key, string value, string comment)
 			{
 				Add3(key, value, comment);
-			}
-		}
-
-		internal sealed partial class ColumnList
-		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void T3BK4mZNdAovM8AbkjB(object a)
-			{
-			}
-		}
-
-		internal sealed partial class ListDictionaryEnumerator
-		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void H2xeAEZo5GPXLWt38hn(object a)
-			{
-			}
-		}
-
-		internal partial class PathBuilder
-		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void fBpnQYKnxisYZusrG4D(object a)
-			{
 			}
 		}
 

@@ -233,7 +233,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void InitializeRuntime()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -46,7 +46,7 @@ namespace HardwareInfo
 
             internal static void Warmup()
             {
-                RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+                RuntimeSupport.Initializer.EnsureInitialized();
             }
 
             internal static int GetCount(object a)
@@ -195,7 +195,6 @@ namespace HardwareInfo
             {
                 EnsureInitialized();
                 innerTable = new ColumnList();
-                NqkU70Kc8a0CJ17pEIV(this);
             }
 
             internal static object GetItemAt(object a, int b)
@@ -260,7 +259,7 @@ namespace HardwareInfo
 
             internal static void EnsureInitialized()
             {
-                RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+                RuntimeSupport.Initializer.EnsureInitialized();
             }
 
             private object innerTable;
@@ -334,7 +333,6 @@ namespace HardwareInfo
                 keyValueSeparator = '=';
                 lineEnding = Resources2.StringTable.GetString(12960);
                 buffer = new StringBuilder();
-                fBpnQYKnxisYZusrG4D(this);
                 baseWriter = a;
                 StreamWriter streamWriter = a as StreamWriter;
                 if (streamWriter != null)

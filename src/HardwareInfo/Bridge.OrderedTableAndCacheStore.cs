@@ -15,7 +15,6 @@ namespace HardwareInfo
 				RunInitializer();
 				this.keyTable = new Hashtable();
 				this.list = new ArrayList();
-				T3BK4mZNdAovM8AbkjB(this);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,7 +116,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void RunInitializer()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 		}
 
@@ -132,7 +131,6 @@ namespace HardwareInfo
 			{
 				Touch();
 				position = -1;
-				H2xeAEZo5GPXLWt38hn(this);
 				items = a;
 			}
 
@@ -207,7 +205,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void Touch()
 			{
-				RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+				RuntimeSupport.Initializer.EnsureInitialized();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -514,7 +512,6 @@ namespace HardwareInfo
 				this.Level = 1;
 				this.Entries = new Hashtable();
 				this.Cache = new byte[0];
-				RGhCjhZxi6BimtfrqFC(this);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

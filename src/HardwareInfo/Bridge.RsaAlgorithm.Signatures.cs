@@ -318,7 +318,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal    static void InitializeRuntimeSupport()
             {
-                RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+                RuntimeSupport.Initializer.EnsureInitialized();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

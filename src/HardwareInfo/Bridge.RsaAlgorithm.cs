@@ -217,13 +217,7 @@ namespace HardwareInfo
 				EnsureRuntimeReady();
 				this.buffer = new byte[0];
 				this.keyLabel = "";
-				this.RegisterInstance(this);
 				this.isValid = false;
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			private void RegisterInstance(object a)
-			{
 			}
 
 			// A new key pair as bytes.
@@ -252,14 +246,6 @@ namespace HardwareInfo
 				this.SetAlgorithm(key);
 				this.buffer = a;
 				this.isValid = true;
-			}
-		}
-
-		internal sealed partial class Crc32Engine
-		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			private void RegisterInstance(object a)
-			{
 			}
 		}
 	}

@@ -17,7 +17,6 @@ namespace HardwareInfo
 				EnsureRuntimeReady();
 				this.buffer = new byte[0];
 				this.keyLabel = "";
-				this.RegisterInstance(this);
 				try
 				{
 					if (a == null)
@@ -272,7 +271,6 @@ namespace HardwareInfo
 			private Crc32Engine()
 			{
 				InitializeRuntime();
-				this.RegisterInstance(this);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -160,7 +160,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InvokeStartupTask()
         {
-            RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+            RuntimeSupport.Initializer.EnsureInitialized();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

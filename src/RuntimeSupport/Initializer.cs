@@ -12,7 +12,7 @@ namespace RuntimeSupport
 		private static bool initialized;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void cs6TAvLzXs4vV()
+		internal static void EnsureInitialized()
 		{
 			lock (gate)
 			{
@@ -28,12 +28,6 @@ namespace RuntimeSupport
 				}
 			}
 		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void EnsureInitialized()
-		{
-			cs6TAvLzXs4vV();
-		}
 	}
 }
 
@@ -44,7 +38,7 @@ namespace Bootstrap
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void Initialize()
 		{
-			RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+			RuntimeSupport.Initializer.EnsureInitialized();
 		}
 	}
 }
@@ -54,6 +48,6 @@ internal static class Bootstrapper
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static void Initialize()
 	{
-		RuntimeSupport.Initializer.cs6TAvLzXs4vV();
+		RuntimeSupport.Initializer.EnsureInitialized();
 	}
 }
