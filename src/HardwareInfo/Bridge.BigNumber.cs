@@ -67,20 +67,20 @@ namespace HardwareInfo
 
 			// Its big-endian bytes.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public byte[] eS3PajJub()
+			public byte[] ToByteArray()
 			{
 				return value.ToByteArray(true, true);
 			}
 
 			// this ^ exponent mod modulus
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public BigNumber ejl95iuDG(BigNumber exponent, BigNumber modulus)
+			public BigNumber ModPow(BigNumber exponent, BigNumber modulus)
 			{
 				return new BigNumber(BigInteger.ModPow(value, exponent.value, modulus.value));
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public BigNumber emY4QEInb(BigNumber a)
+			public BigNumber Remainder(BigNumber a)
 			{
 				return this % a;
 			}

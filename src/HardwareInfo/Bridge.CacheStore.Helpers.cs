@@ -49,19 +49,13 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void nQm1t3ZtmPtHeYLDgT9(object a)
+			internal void SetBuffer(object a)
 			{
 				Buffer = a;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object tutLsQZAGWstSGLbL4C(object a)
-			{
-				return ((ChecksumProcessor)a).GetBuffer();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static Color XJFJG6Zr2WCDa4k1YIW(int a, int b, int e)
+			internal static Color ColorFromRgb(int a, int b, int e)
 			{
 				return Color.FromArgb(a, b, e);
 			}
@@ -195,7 +189,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetSection(object a, object b)
 			{
-				return ((SectionCollection)a).eVo1oc3Ju((string)b);
+				return ((SectionCollection)a)[(string)b];
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -28,7 +28,7 @@ namespace HardwareInfo
 		internal static string ScratchTextI;
 		internal static bool ScratchFlagI;
 		internal static string ScratchTextJ;
-		internal static bool e7JbVmLshe;
+		internal static bool ScratchFlagJ;
 		internal static string ScratchTextK;
 		internal static bool ScratchFlagK;
 		internal static string ScratchTextL;

@@ -20,7 +20,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetItemAt(object collection, int index)
 			{
-				return ((SectionCollection)collection).eWTycRdnM(index);
+				return ((SectionCollection)collection)[index];
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -140,7 +140,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object FindItem(object collection, object name)
 			{
-				return ((SectionCollection)collection).eVo1oc3Ju((string)name);
+				return ((SectionCollection)collection)[(string)name];
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -28,18 +28,12 @@ namespace HardwareInfo
 				Load(new CsvTokenizer(new StreamReader(a)));
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public SectionCollection eskuhvkO8()
-			{
-				return (SectionCollection)sections;
-			}
-
 			public SectionCollection Sections
 			{
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				get
 				{
-					return eskuhvkO8();
+					return (SectionCollection)sections;
 				}
 			}
 
@@ -92,17 +86,11 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void eMmRGo5NK(TextWriter a)
+			public void Save(TextWriter a)
 			{
 				PathBuilder builder = new PathBuilder(a);
 				WriteTo(builder);
 				builder.Flush2();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void Save(TextWriter a)
-			{
-				eMmRGo5NK(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,18 +132,6 @@ namespace HardwareInfo
 		internal partial class SectionCollection
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public LicenseRecord eWTycRdnM(int a)
-			{
-				return this[a];
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public LicenseRecord eVo1oc3Ju(string a)
-			{
-				return this[a];
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Add(LicenseRecord a)
 			{
 				Add2(a);
@@ -173,8 +149,7 @@ namespace HardwareInfo
 
 		internal partial class CsvTokenizer
 		{
-			// the assignment characters
-			private object e3pRRafkO9;
+			private char[] assignmentChars;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool IsAssignmentChar(int a)

@@ -173,7 +173,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool IsSeparator(int a)
 			{
-				return ContainsChar((char[])e3pRRafkO9, a);
+				return ContainsChar(assignmentChars, a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

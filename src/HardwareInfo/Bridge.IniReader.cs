@@ -32,7 +32,7 @@ namespace HardwareInfo
 				{
 					';'
 				};
-				this.e3pRRafkO9 = new char[]
+				this.assignmentChars = new char[]
 				{
 					'='
 				};
@@ -54,7 +54,7 @@ namespace HardwareInfo
 				{
 					';'
 				};
-				this.e3pRRafkO9 = new char[]
+				this.assignmentChars = new char[]
 				{
 					'='
 				};
@@ -131,8 +131,8 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public char[] GetAssignmentChars()
 			{
-				char[] array = new char[((char[])this.e3pRRafkO9).Length];
-				Array.Copy((char[])this.e3pRRafkO9, 0, array, 0, ((char[])this.e3pRRafkO9).Length);
+				char[] array = new char[this.assignmentChars.Length];
+				Array.Copy(this.assignmentChars, 0, array, 0, this.assignmentChars.Length);
 				return array;
 			}
 
@@ -143,7 +143,7 @@ namespace HardwareInfo
 				{
 					throw new ArgumentException(Resources2.StringTable.GetString(12576));
 				}
-				this.e3pRRafkO9 = a;
+				this.assignmentChars = a;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -239,7 +239,7 @@ namespace HardwareInfo
 				{
 					if (this.IsEndOfLine(num))
 					{
-						throw new ParseException(this, string.Format(Resources2.StringTable.GetString(12648), ((char[])this.e3pRRafkO9)[0]));
+						throw new ParseException(this, string.Format(Resources2.StringTable.GetString(12648), this.assignmentChars[0]));
 					}
 					((StringBuilder)this.label).Append((char)this.ReadChar());
 					num = this.PeekChar();

@@ -503,7 +503,7 @@ namespace HardwareInfo
 				this.Format = Resources2.StringTable.GetString(14822);
 				this.Locale = Resources2.StringTable.GetString(15216);
 				this.BorderColor = GetDefaultColor();
-				this.BackColor = XJFJG6Zr2WCDa4k1YIW(157, 211, 252);
+				this.BackColor = ColorFromRgb(157, 211, 252);
 				this.IsBusy = true;
 				this.Buffer = new byte[0];
 				this.Decoder = new Bridge.CallSites();
@@ -517,9 +517,9 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void RestoreState()
 			{
-				if (this.CurrentItems != null && tutLsQZAGWstSGLbL4C(this.CurrentItems) != null)
+				if (this.CurrentItems != null && GetItemBytes(this.CurrentItems) != null)
 				{
-					this.nQm1t3ZtmPtHeYLDgT9(tutLsQZAGWstSGLbL4C(this.CurrentItems));
+					this.SetBuffer(GetItemBytes(this.CurrentItems));
 				}
 			}
 		}

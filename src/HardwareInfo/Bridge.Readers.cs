@@ -167,7 +167,7 @@ namespace HardwareInfo
 
 		// the network adapter's MAC address
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static string eMMXhETYS()
+		internal static string ReadMacAddress()
 		{
 			return (string)GetRecordB();
 		}

@@ -91,7 +91,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public bool VerifyDataWithHashName(byte[] signedData, string hashName, byte[] signature)
             {
-                HashIdentifier oid = eoiKHTrLT(hashName);
+                HashIdentifier oid = HashIdentifierFromName(hashName);
                 return VerifySignatureBlock(signedData, signature, oid);
             }
 
@@ -163,7 +163,7 @@ namespace HardwareInfo
                 HashIdentifier hashInfo = GetHashIdentifier(hashAlgorithm);
 
                 //Get the hash of the object to sign
-                byte[] hash = (byte[])P2wlIrTUoVITQ7PPuk9(hashAlgorithm, data);
+                byte[] hash = (byte[])ComputeHashBytes(hashAlgorithm, data);
 
                 //Build the padded buffer containing the data.
                 return EncodeSignatureBlock(hash, hashInfo);
@@ -175,7 +175,7 @@ namespace HardwareInfo
             public bool VerifyDataWithHashAlgorithm(byte[] data, System.Security.Cryptography.HashAlgorithm hashAlgorithm, byte[] signature)
             {
                 HashIdentifier hashInfo = GetHashIdentifier(hashAlgorithm);
-                byte[] hash = (byte[])P2wlIrTUoVITQ7PPuk9(hashAlgorithm, data);
+                byte[] hash = (byte[])ComputeHashBytes(hashAlgorithm, data);
                 return VerifySignatureBlock(hash, signature, hashInfo);
             }
 
@@ -233,14 +233,14 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected override void Dispose(bool disposing)
             {
-                scratchSlot0 = null;
-                scratchSlot7 = null;
-                scratchSlot6 = null;
-                scratchSlot5 = null;
-                scratchSlot4 = null;
-                eSRIUsefN = null;
-                scratchSlot2 = null;
-                scratchSlot1 = null;
+                modulus = null;
+                coefficient = null;
+                exponentQ = null;
+                exponentP = null;
+                primeQ = null;
+                primeP = null;
+                privateExponent = null;
+                publicExponent = null;
             }
 
             #region -=[ Helpers ]=------------------------------------------------------
@@ -283,19 +283,19 @@ namespace HardwareInfo
                 byte[] b;
                 b = (byte[])BigNumberToBytes(a);
                 return
-                    (string)gXRgRvTLgHVKNqATrvM(b);
+                    (string)ChecksumProcessor.EncodeBase64(b);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private bool TryReadXmlBigNumber(System.Xml.XmlReader reader, string name, string expectedName, ref BigNumber value)
             {
-                if (hjwI1yTgLDgO5os85st(name, expectedName, true) != 0)
+                if (CompareText(name, expectedName, true) != 0)
                 {
                     return false;
                 }
 
                 string text = (string)ReadXmlString(reader);
-                byte[] bytes = (byte[])aK8jVST7O8uuMbp4K1g(text);
+                byte[] bytes = (byte[])ChecksumProcessor.DecodeBase64(text);
                 value = new BigNumber(bytes);
                 return true;
             }
@@ -304,11 +304,11 @@ namespace HardwareInfo
             private HashIdentifier GetHashIdentifier(System.Security.Cryptography.HashAlgorithm m)
             {
                 System.Type n = m.GetType();
-                if (AreSameReference(n, OH57iYTyoiK2qmUhVgj(pmCnnGTFvciyub3OPtg(16777475))))
+                if (AreSameReference(n, TypeFromHandle(TypeHandleFromToken(16777475))))
                 {
                     return HashIdentifier.Md5;
                 }
-                if (AreSameReference(n, OH57iYTyoiK2qmUhVgj(pmCnnGTFvciyub3OPtg(16777506))))
+                if (AreSameReference(n, TypeFromHandle(TypeHandleFromToken(16777506))))
                 {
                     return HashIdentifier.Sha1;
                 }
@@ -366,7 +366,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal    static System.Object BigNumberToBytes(System.Object a)
             {
-                return ((BigNumber)a).eS3PajJub();
+                return ((BigNumber)a).ToByteArray();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -379,7 +379,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal    static System.Object ModularPower(System.Object a, System.Object b, System.Object c)
             {
-                return ((BigNumber)a).ejl95iuDG(
+                return ((BigNumber)a).ModPow(
                     (BigNumber)b,
                     (BigNumber)c
                     );
@@ -415,7 +415,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal    static System.Object BigNumberRemainder(System.Object a, object q)
             {
-                return ((BigNumber)a).emY4QEInb(q as BigNumber);
+                return ((BigNumber)a).Remainder(q as BigNumber);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

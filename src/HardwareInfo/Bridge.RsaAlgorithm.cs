@@ -13,29 +13,24 @@ namespace HardwareInfo
 		{
 			private int keyByteLength;
 
-			// modulus
-			private BigNumber scratchSlot0;
+			private BigNumber modulus;
 
-			// public exponent
-			private BigNumber scratchSlot1;
+			private BigNumber publicExponent;
 
-			// private exponent
-			private BigNumber scratchSlot2;
+			private BigNumber privateExponent;
 
-			// prime P
-			private BigNumber eSRIUsefN;
+			private BigNumber primeP;
 
-			// prime Q
-			private BigNumber scratchSlot4;
+			private BigNumber primeQ;
 
 			// D mod (P - 1)
-			private BigNumber scratchSlot5;
+			private BigNumber exponentP;
 
 			// D mod (Q - 1)
-			private BigNumber scratchSlot6;
+			private BigNumber exponentQ;
 
 			// inverse of Q mod P
-			private BigNumber scratchSlot7;
+			private BigNumber coefficient;
 
 			// the SHA1 DigestInfo prefix
 			private object signatureHeaderShort = new byte[] { 0x30, 0x21, 0x30, 0x09, 0x06, 0x05, 0x2b, 0x0e, 0x03, 0x02, 0x1a, 0x05, 0x00, 0x04, 0x14 };
@@ -58,50 +53,50 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public byte[] ApplyPublicKey(byte[] a)
 			{
-				return ApplyExponent(a, scratchSlot1);
+				return ApplyExponent(a, publicExponent);
 			}
 
 			// The private operation: data ^ d mod n.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private byte[] ApplyPrivateKey(byte[] a)
 			{
-				if ((object)scratchSlot2 == null)
+				if ((object)privateExponent == null)
 				{
 					throw new CryptographicException(Resources2.StringTable.GetString(11838));
 				}
-				return ApplyExponent(a, scratchSlot2);
+				return ApplyExponent(a, privateExponent);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private byte[] ApplyExponent(byte[] a, BigNumber exponent)
 			{
 				BigNumber input = new BigNumber(a);
-				if (IsGreaterOrEqual(input, scratchSlot0))
+				if (IsGreaterOrEqual(input, modulus))
 				{
 					throw new CryptographicException(Resources2.StringTable.GetString(11872));
 				}
-				return ResizeWithZeroPadding((byte[])BigNumberToBytes(ModularPower(input, exponent, scratchSlot0)), keyByteLength);
+				return ResizeWithZeroPadding((byte[])BigNumberToBytes(ModularPower(input, exponent, modulus)), keyByteLength);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override RSAParameters ExportParameters(bool includePrivateParameters)
 			{
 				RSAParameters result = new RSAParameters();
-				result.Modulus = (byte[])BigNumberToBytes(scratchSlot0);
-				result.Exponent = (byte[])BigNumberToBytes(scratchSlot1);
+				result.Modulus = (byte[])BigNumberToBytes(modulus);
+				result.Exponent = (byte[])BigNumberToBytes(publicExponent);
 				if (includePrivateParameters)
 				{
-					if ((object)scratchSlot2 == null)
+					if ((object)privateExponent == null)
 					{
 						throw new CryptographicException(Resources2.StringTable.GetString(11838));
 					}
 					int half = (keyByteLength + 1) / 2;
-					result.D = ResizeWithZeroPadding((byte[])BigNumberToBytes(scratchSlot2), keyByteLength);
-					result.P = ResizeWithZeroPadding((byte[])BigNumberToBytes(eSRIUsefN), half);
-					result.Q = ResizeWithZeroPadding((byte[])BigNumberToBytes(scratchSlot4), half);
-					result.DP = ResizeWithZeroPadding((byte[])BigNumberToBytes(scratchSlot5), half);
-					result.DQ = ResizeWithZeroPadding((byte[])BigNumberToBytes(scratchSlot6), half);
-					result.InverseQ = ResizeWithZeroPadding((byte[])BigNumberToBytes(scratchSlot7), half);
+					result.D = ResizeWithZeroPadding((byte[])BigNumberToBytes(privateExponent), keyByteLength);
+					result.P = ResizeWithZeroPadding((byte[])BigNumberToBytes(primeP), half);
+					result.Q = ResizeWithZeroPadding((byte[])BigNumberToBytes(primeQ), half);
+					result.DP = ResizeWithZeroPadding((byte[])BigNumberToBytes(exponentP), half);
+					result.DQ = ResizeWithZeroPadding((byte[])BigNumberToBytes(exponentQ), half);
+					result.InverseQ = ResizeWithZeroPadding((byte[])BigNumberToBytes(coefficient), half);
 				}
 				return result;
 			}
@@ -109,15 +104,15 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override void ImportParameters(RSAParameters parameters)
 			{
-				scratchSlot0 = new BigNumber(parameters.Modulus);
-				scratchSlot1 = new BigNumber(parameters.Exponent);
-				keyByteLength = ((byte[])BigNumberToBytes(scratchSlot0)).Length;
-				scratchSlot2 = ToBigNumber(parameters.D);
-				eSRIUsefN = ToBigNumber(parameters.P);
-				scratchSlot4 = ToBigNumber(parameters.Q);
-				scratchSlot5 = ToBigNumber(parameters.DP);
-				scratchSlot6 = ToBigNumber(parameters.DQ);
-				scratchSlot7 = ToBigNumber(parameters.InverseQ);
+				modulus = new BigNumber(parameters.Modulus);
+				publicExponent = new BigNumber(parameters.Exponent);
+				keyByteLength = ((byte[])BigNumberToBytes(modulus)).Length;
+				privateExponent = ToBigNumber(parameters.D);
+				primeP = ToBigNumber(parameters.P);
+				primeQ = ToBigNumber(parameters.Q);
+				exponentP = ToBigNumber(parameters.DP);
+				exponentQ = ToBigNumber(parameters.DQ);
+				coefficient = ToBigNumber(parameters.InverseQ);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -132,7 +127,7 @@ namespace HardwareInfo
 
 			// hash name -> HashIdentifier
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static HashIdentifier eoiKHTrLT(string a)
+			internal static HashIdentifier HashIdentifierFromName(string a)
 			{
 				if (a == null)
 				{
@@ -159,32 +154,14 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object P2wlIrTUoVITQ7PPuk9(object a, object b)
-			{
-				return ComputeHashBytes(a, b);
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static int hjwI1yTgLDgO5os85st(object a, object b, bool c)
+			internal static int CompareText(object a, object b, bool c)
 			{
 				return string.Compare((string)a, (string)b, c);
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object aK8jVST7O8uuMbp4K1g(object a)
-			{
-				return ChecksumProcessor.DecodeBase64(a);
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object gXRgRvTLgHVKNqATrvM(object a)
-			{
-				return ChecksumProcessor.EncodeBase64(a);
-			}
-
 			// metadata token -> the hash type HashAlgorithm.Create returns
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static RuntimeTypeHandle pmCnnGTFvciyub3OPtg(int a)
+			internal static RuntimeTypeHandle TypeHandleFromToken(int a)
 			{
 				if (a == 16777475)
 				{
@@ -194,7 +171,7 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object OH57iYTyoiK2qmUhVgj(RuntimeTypeHandle a)
+			internal static object TypeFromHandle(RuntimeTypeHandle a)
 			{
 				return Type.GetTypeFromHandle(a);
 			}

@@ -122,7 +122,7 @@ namespace HardwareInfo
             ScratchTextI = "*÷ª‰óº—ÍÙ0èR‹¥+®ñíÅÖ Ó÷Öíۨ½\u001c&‰‹\u008aXVK5÷§æ\u001cZn®õ\u008aà‡gšš&ràz–®\"\u001aˆR´Ãù¯öêÖ¿¹úh㯿\u00838ØÿûŽÙ¬%8¬W¡";
             ScratchFlagI = false;
             ScratchTextJ = "^¼aÄhäˆ6Æk·Çá\u001aÏhû¤–ÎÅ|ÜÜÜ•·^Ýä2ÐOïǬ–Öß¡¸oö·lãp÷•ž æ&‹\u0003s¡ô‡ ‘©ÚµfÑf|1ràÐZ0¶a-%d\u0012¢j6²ŽŽÒdÖ³úºí0\u0092¸fÚÁ)ïVÝ_“";
-            e7JbVmLshe = false;
+            ScratchFlagJ = false;
             ScratchTextK = "¤el§îäÀêˆÙ®È\t©´[½<ÊJøllÝe`Ê8Ñ½ó@Óü£«š½g.à°ó­ßàëáu)®¡v‹:¦\u0002ö†éKÝò©­òœ0^µ±\u001f?/\u0012ƒÎÿ:¦Y¦ÑT&çºúY¤â;";
             ScratchFlagK = false;
             ScratchTextL = "K\u007f4ËœîÙ¸ó£Þ/Óq^üÒÂùÜÓÝúm¶›åýÿW”æ\u0010)Ì.D°\n¶ŸßŠû3Žon3^kâÏ¶§wž àpÃÙ´Ù§¶m×ûÛø»Ó?ö¬Û«|Ç\u007fß’Áî>ÿáÿ¿ý±K+¯Œ±¹ˆ§w÷‰3=¾>";
@@ -316,7 +316,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object InvokeNoArgFunction(object a)
         {
-            return ((CallSites)a).eskuhvkO8();
+            return ((CallSites)a).Sections;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -340,7 +340,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WriteToTextWriter(object a, object b)
         {
-            ((CallSites)a).eMmRGo5NK((TextWriter)b);
+            ((CallSites)a).Save((TextWriter)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -418,7 +418,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetSharedValueG()
         {
-            return eMMXhETYS();
+            return ReadMacAddress();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
