@@ -13,12 +13,12 @@ namespace HardwareInfo
 			// The licence report, with the paths section unless leavePathsOut and the
 			// messages section when withMessages.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CallSites BuildReport(bool leavePathsOut, bool withMessages)
+			public IniDocument BuildReport(bool leavePathsOut, bool withMessages)
 			{
-				CallSites res = BuildReport();
+				IniDocument res = BuildReport();
 				if (!leavePathsOut)
 				{
-					LicenseRecord paths = new LicenseRecord(Resources2.StringTable.GetString(22920));
+					IniSection paths = new IniSection(Resources2.StringTable.GetString(22920));
 					AddRecordEntry(paths, Resources2.StringTable.GetString(22964), CurrentValue, "");
 					AddRecordEntry(paths, Resources2.StringTable.GetString(22998), PrimaryValue, "");
 					AddRecordEntry(paths, Resources2.StringTable.GetString(23032), SecondaryValue, "");
@@ -29,7 +29,7 @@ namespace HardwareInfo
 				}
 				if (withMessages)
 				{
-					LicenseRecord messages = new LicenseRecord(Resources2.StringTable.GetString(23174));
+					IniSection messages = new IniSection(Resources2.StringTable.GetString(23174));
 					AddRecordEntry(messages, Resources2.StringTable.GetString(23224), Owner, "");
 					AddRecordEntry(messages, Resources2.StringTable.GetString(23252), Parent, "");
 					AddRecordEntry(messages, Resources2.StringTable.GetString(23282), Alias, "");
@@ -195,7 +195,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadValue(object a, object b)
 			{
-				return ((LicenseRecord)a).GetValue((string)b);
+				return ((IniSection)a).GetValue((string)b);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

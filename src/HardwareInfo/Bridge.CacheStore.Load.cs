@@ -8,13 +8,13 @@ namespace HardwareInfo
         internal sealed partial class CacheStore
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public void LoadLicense(CallSites source)
+            public void LoadLicense(IniDocument source)
             {
                 if (!Resources2.StringTable.IsFlagSet(336))
                     return;
 
                 Func<int, string> text = Resources2.StringTable.GetString;
-                LicenseRecord record = (LicenseRecord)GetSection(ReadRoot(source), text(32382));
+                IniSection record = (IniSection)GetSection(ReadRoot(source), text(32382));
                 Func<int, object> setting = id => ReadValue(record, text(id));
 
                 try
@@ -228,7 +228,7 @@ namespace HardwareInfo
                         MemoryStream stream = new MemoryStream();
                         stream.Write(bytes, 0, bytes.Length);
                         stream.Position = 0L;
-                        Decoder = new CallSites(stream);
+                        Decoder = new IniDocument(stream);
                     }
                 }
                 catch { }

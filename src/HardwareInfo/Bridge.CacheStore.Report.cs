@@ -9,10 +9,10 @@ namespace HardwareInfo
         internal sealed partial class CacheStore
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public CallSites BuildReport()
+            public IniDocument BuildReport()
             {
-                var res = new CallSites();
-                var i = new LicenseRecord(Resources2.StringTable.GetString(21354));
+                var res = new IniDocument();
+                var i = new IniSection(Resources2.StringTable.GetString(21354));
 
                 string e = "";
                 for (int k = 0; k < ((Array)GetItemBytes(CurrentItems)).Length; k++)
@@ -78,7 +78,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public byte[] SerializeCompressed()
             {
-                CallSites c = BuildReport(false, false);
+                IniDocument c = BuildReport(false, false);
                 var m = new MemoryStream();
                 var h = new StreamWriter(m);
                 SerializeTo(c, h);
@@ -89,7 +89,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public byte[] EncodeToBytes()
             {
-                CallSites a = BuildReport(true, false);
+                IniDocument a = BuildReport(true, false);
                 var m = new MemoryStream();
                 var h = new StreamWriter(m);
                 SerializeTo(a, h);
@@ -100,7 +100,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public byte[] EncodeWithSetup()
             {
-                CallSites c = BuildReport(false, true);
+                IniDocument c = BuildReport(false, true);
                 var m = new MemoryStream();
                 var h = new StreamWriter(m);
                 SerializeTo(c, h);
@@ -111,7 +111,7 @@ namespace HardwareInfo
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public byte[] BuildPlainBytes()
             {
-                CallSites a = BuildReport();
+                IniDocument a = BuildReport();
                 var m = new MemoryStream();
                 var h = new StreamWriter(m);
                 SerializeTo(a, h);
@@ -130,8 +130,8 @@ namespace HardwareInfo
                 {
                     byte[] a = BuildPlainBytes();
                     byte[] b = (byte[])CombineBytes(GetItemData(CurrentItems), a);
-                    var c = new CallSites();
-                    var i = new LicenseRecord(Resources2.StringTable.GetString(22536));
+                    var c = new IniDocument();
+                    var i = new IniSection(Resources2.StringTable.GetString(22536));
                     AddRecordEntry(i, Resources2.StringTable.GetString(22584), FormatBytes(a), "");
                     AddRecordEntry(i, Resources2.StringTable.GetString(22614), FormatBytes(b), "");
                     AddRecord(GetRecords(c), i);

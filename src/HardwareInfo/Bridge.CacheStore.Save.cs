@@ -12,8 +12,8 @@ namespace HardwareInfo
             {
                 byte[] plain = null;
                 byte[] signature = null;
-                Bridge.CallSites document = default(Bridge.CallSites);
-                Bridge.LicenseRecord record = default(Bridge.LicenseRecord);
+                Bridge.IniDocument document = default(Bridge.IniDocument);
+                Bridge.IniSection record = default(Bridge.IniSection);
                 MemoryStream stream = default(MemoryStream);
                 StreamWriter writer = default(StreamWriter);
                 Bridge bridge = default(Bridge);
@@ -25,8 +25,8 @@ namespace HardwareInfo
                 {
                     plain = BuildPlainBytes();
                     signature = (byte[])SignBytes(GetSigner(CurrentItems), plain);
-                    document = new Bridge.CallSites();
-                    record = new Bridge.LicenseRecord(Resources2.StringTable.GetString(22768));
+                    document = new Bridge.IniDocument();
+                    record = new Bridge.IniSection(Resources2.StringTable.GetString(22768));
                     record.Add(Resources2.StringTable.GetString(22816), Convert.ToBase64String(plain), "");
                     record.Add(Resources2.StringTable.GetString(22846), Convert.ToBase64String(signature), "");
                     document.Sections.Add(record);
@@ -182,13 +182,13 @@ namespace HardwareInfo
 
             public byte[] BuildEncryptedEnvelope(byte[] data)
             {
-                Bridge.CallSites document = default(Bridge.CallSites);
-                Bridge.LicenseRecord record = default(Bridge.LicenseRecord);
+                Bridge.IniDocument document = default(Bridge.IniDocument);
+                Bridge.IniSection record = default(Bridge.IniSection);
                 MemoryStream stream = default(MemoryStream);
                 StreamWriter writer = default(StreamWriter);
                 Bridge bridge = default(Bridge);
-                document = new Bridge.CallSites();
-                record = new Bridge.LicenseRecord(Resources2.StringTable.GetString(22652));
+                document = new Bridge.IniDocument();
+                record = new Bridge.IniSection(Resources2.StringTable.GetString(22652));
                 record.Add(Resources2.StringTable.GetString(22700), Convert.ToBase64String(data), "");
                 record.Add(Resources2.StringTable.GetString(22730), Convert.ToBase64String((byte[])Cache), "");
                 document.Sections.Add(record);

@@ -9,7 +9,7 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		internal sealed partial class CallSites
+		internal sealed partial class IniDocument
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void DisposeObject(object target)
@@ -26,25 +26,25 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetNodeValue(object record)
 			{
-				return ((LicenseRecord)record).Name();
+				return ((IniSection)record).Name();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetNodeAlternate(object record)
 			{
-				return ((LicenseRecord)record).Prefix();
+				return ((IniSection)record).Prefix();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void AddPair(object builder, object key, object value)
 			{
-				((PathBuilder)builder).WriteEntry((string)key, (string)value);
+				((IniWriter)builder).WriteEntry((string)key, (string)value);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetIndexedItem(object record, int index)
 			{
-				return ((LicenseRecord)record).ColumnAt(index);
+				return ((IniSection)record).ColumnAt(index);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -74,13 +74,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void AddTriple(object builder, object first, object second, object third)
 			{
-				((PathBuilder)builder).WriteFullEntry((string)first, (string)second, (string)third);
+				((IniWriter)builder).WriteFullEntry((string)first, (string)second, (string)third);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static int GetSize(object record)
 			{
-				return ((LicenseRecord)record).Count2();
+				return ((IniSection)record).Count2();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,7 +92,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void ResetPairs(object builder)
 			{
-				((PathBuilder)builder).Dispose2();
+				((IniWriter)builder).Dispose2();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,19 +104,19 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void SetOpenState(object tokenizer, bool value)
 			{
-				((CsvTokenizer)tokenizer).SetIsOpen(value);
+				((IniReader)tokenizer).SetIsOpen(value);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static CellKind ReadSinkKind(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetKind();
+				return ((IniReader)tokenizer).GetKind();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadSuffix(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetSuffix();
+				return ((IniReader)tokenizer).GetSuffix();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,13 +128,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void WritePath(object record, object value)
 			{
-				((LicenseRecord)record).BuildKeys((string)value);
+				((IniSection)record).BuildKeys((string)value);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadLabel(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetLabel();
+				return ((IniReader)tokenizer).GetLabel();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -152,49 +152,49 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void AppendNode(object collection, object record)
 			{
-				((SectionCollection)collection).Add2((LicenseRecord)record);
+				((SectionCollection)collection).Add2((IniSection)record);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadBody(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetBody();
+				return ((IniReader)tokenizer).GetBody();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void SetTriple(object record, object first, object second, object third)
 			{
-				((LicenseRecord)record).Add3((string)first, (string)second, (string)third);
+				((IniSection)record).Add3((string)first, (string)second, (string)third);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool IsReady(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).ReadKeyValue();
+				return ((IniReader)tokenizer).ReadKeyValue();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void ResetSink(object tokenizer)
 			{
-				((CsvTokenizer)tokenizer).CloseReader();
+				((IniReader)tokenizer).CloseReader();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void SetEnabled(object tokenizer, bool value)
 			{
-				((CsvTokenizer)tokenizer).SetEndOfLine(value);
+				((IniReader)tokenizer).SetEndOfLine(value);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void WriteChars(object tokenizer, object chars)
 			{
-				((CsvTokenizer)tokenizer).SetAssignmentChars((char[])chars);
+				((IniReader)tokenizer).SetAssignmentChars((char[])chars);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void SetLocked(object tokenizer, bool value)
 			{
-				((CsvTokenizer)tokenizer).SetIsLocked(value);
+				((IniReader)tokenizer).SetIsLocked(value);
 			}
 		}
 
@@ -282,13 +282,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static int LengthOf(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetLength();
+				return ((IniReader)tokenizer).GetLength();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static int OffsetOf(object tokenizer)
 			{
-				return ((CsvTokenizer)tokenizer).GetOffset();
+				return ((IniReader)tokenizer).GetOffset();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -405,7 +405,7 @@ namespace HardwareInfo
 			}
 		}
 
-		internal partial class CsvTokenizer : IDisposable
+		internal partial class IniReader : IDisposable
 		{
 			private int lineNumber;
 			private int columnNumber;

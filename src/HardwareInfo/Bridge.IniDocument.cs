@@ -6,26 +6,26 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		// The INI document: sections of keys, values and comments, read through CsvTokenizer
-		// and written through PathBuilder.
-		internal sealed partial class CallSites
+		// The INI document: sections of keys, values and comments, read through IniReader
+		// and written through IniWriter.
+		internal sealed partial class IniDocument
 		{
 			private object sections;
 
 			private object initialComments;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CallSites()
+			public IniDocument()
 			{
 				sections = new SectionCollection();
 				initialComments = new ArrayList();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CallSites(Stream a)
+			public IniDocument(Stream a)
 				: this()
 			{
-				Load(new CsvTokenizer(new StreamReader(a)));
+				Load(new IniReader(new StreamReader(a)));
 			}
 
 			public SectionCollection Sections
@@ -38,9 +38,9 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			private void Load(CsvTokenizer a)
+			private void Load(IniReader a)
 			{
-				LicenseRecord section = null;
+				IniSection section = null;
 				SetOpenState(a, false);
 				try
 				{
@@ -63,7 +63,7 @@ namespace HardwareInfo
 								{
 									AppendItem(sections, ReadLabel(a));
 								}
-								section = new LicenseRecord((string)ReadLabel(a), (string)ReadSuffix(a));
+								section = new IniSection((string)ReadLabel(a), (string)ReadSuffix(a));
 								AppendNode(sections, section);
 								break;
 							case CellKind.Key:
@@ -88,7 +88,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Save(TextWriter a)
 			{
-				PathBuilder builder = new PathBuilder(a);
+				IniWriter builder = new IniWriter(a);
 				WriteTo(builder);
 				builder.Flush2();
 			}
@@ -96,13 +96,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Save(string a)
 			{
-				PathBuilder builder = new PathBuilder(new StreamWriter(a));
+				IniWriter builder = new IniWriter(new StreamWriter(a));
 				WriteTo(builder);
 				ResetPairs(builder);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			private void WriteTo(PathBuilder a)
+			private void WriteTo(IniWriter a)
 			{
 				foreach (string comment in (ArrayList)initialComments)
 				{
@@ -132,13 +132,13 @@ namespace HardwareInfo
 		internal partial class SectionCollection
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void Add(LicenseRecord a)
+			public void Add(IniSection a)
 			{
 				Add2(a);
 			}
 		}
 
-		internal sealed partial class LicenseRecord
+		internal sealed partial class IniSection
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Add(string key, string value, string comment)
@@ -147,7 +147,7 @@ namespace HardwareInfo
 			}
 		}
 
-		internal partial class CsvTokenizer
+		internal partial class IniReader
 		{
 			private char[] assignmentChars;
 
@@ -167,7 +167,7 @@ namespace HardwareInfo
 		internal sealed partial class ParseException
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ParseException(CsvTokenizer a, string b)
+			public ParseException(IniReader a, string b)
 				: base(b)
 			{
 				Fail();

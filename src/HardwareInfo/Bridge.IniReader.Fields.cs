@@ -7,7 +7,7 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		internal partial class CsvTokenizer : IDisposable
+		internal partial class IniReader : IDisposable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private void ReadField()
@@ -245,7 +245,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static void DisposeInstance(object P_0, bool P_1)
 			{
-				((CsvTokenizer)P_0).Dispose(P_1);
+				((IniReader)P_0).Dispose(P_1);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -314,7 +314,7 @@ namespace HardwareInfo
 			}
 		}
 
-		internal sealed partial class LicenseRecord
+		internal sealed partial class IniSection
 		{
 			private object columns = new ColumnList();
 
@@ -325,7 +325,7 @@ namespace HardwareInfo
 			private int index;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public LicenseRecord(string name, string prefix)
+			public IniSection(string name, string prefix)
 			{
 				Warmup();
 				this.name = name;
@@ -333,7 +333,7 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public LicenseRecord(string name)
+			public IniSection(string name)
 				: this(name, (string)null)
 			{
 				Warmup();

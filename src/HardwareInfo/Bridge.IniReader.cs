@@ -8,7 +8,7 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		internal partial class CsvTokenizer : IDisposable
+		internal partial class IniReader : IDisposable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
@@ -18,7 +18,7 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CsvTokenizer(string a)
+			public IniReader(string a)
 			{
 				this.lineNumber = 1;
 				this.columnNumber = 1;
@@ -40,7 +40,7 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CsvTokenizer(TextReader a)
+			public IniReader(TextReader a)
 			{
 				this.lineNumber = 1;
 				this.columnNumber = 1;

@@ -7,7 +7,7 @@ namespace HardwareInfo
 {
     internal sealed partial class Bridge
     {
-        internal sealed partial class LicenseRecord
+        internal sealed partial class IniSection
         {
             public void StoreEntry(string a, string b)
             {
@@ -122,23 +122,23 @@ namespace HardwareInfo
 
         internal partial class SectionCollection : ICollection, IEnumerable
         {
-            public LicenseRecord this[int a]
+            public IniSection this[int a]
             {
                 get
                 {
-                    return (LicenseRecord)GetItemAt(innerTable, a);
+                    return (IniSection)GetItemAt(innerTable, a);
                 }
             }
 
-            public LicenseRecord this[string a]
+            public IniSection this[string a]
             {
                 get
                 {
-                    return (LicenseRecord)GetItemByKey(innerTable, a);
+                    return (IniSection)GetItemByKey(innerTable, a);
                 }
             }
 
-            public void Add2(LicenseRecord a)
+            public void Add2(IniSection a)
             {
                 if (ContainsSection(innerTable, a))
                 {
@@ -157,7 +157,7 @@ namespace HardwareInfo
                 CopySectionsTo(innerTable, a, b);
             }
 
-            public void CopyEntries(LicenseRecord[] a, int b)
+            public void CopyEntries(IniSection[] a, int b)
             {
                 CopyCollectionTo(innerTable, a, b);
             }
@@ -229,7 +229,7 @@ namespace HardwareInfo
 
             internal static object GetSectionName(object a)
             {
-                return ((LicenseRecord)a).Name();
+                return ((IniSection)a).Name();
             }
 
             internal static void AddSection(object a, object b, object e)
@@ -265,7 +265,7 @@ namespace HardwareInfo
             private object innerTable;
         }
 
-        internal partial class PathBuilder : IDisposable
+        internal partial class IniWriter : IDisposable
         {
             public int GetPadWidth()
             {
@@ -326,7 +326,7 @@ namespace HardwareInfo
                 return (Stream)stream;
             }
 
-            public PathBuilder(TextWriter a)
+            public IniWriter(TextWriter a)
             {
                 InitializeDiagnostics();
                 separator = ';';

@@ -506,7 +506,7 @@ namespace HardwareInfo
 				this.BackColor = ColorFromRgb(157, 211, 252);
 				this.IsBusy = true;
 				this.Buffer = new byte[0];
-				this.Decoder = new Bridge.CallSites();
+				this.Decoder = new Bridge.IniDocument();
 				this.Cursor = Resources2.StringTable.GetString(15390);
 				this.IssueDate = GetCurrentTime();
 				this.Level = 1;

@@ -156,7 +156,7 @@ namespace HardwareInfo
 				}
 			}
 			
-			internal partial class PathBuilder : IDisposable
+			internal partial class IniWriter : IDisposable
 			{
 					public void WriteBlankLine() {
 						ThrowIfClosed();
@@ -293,7 +293,7 @@ namespace HardwareInfo
 					}
 
 					internal static void DisposeWriter(object writer, bool disposing) {
-						((PathBuilder)writer).Dispose(disposing);
+						((IniWriter)writer).Dispose(disposing);
 					}
 
 					internal static void CloseStream(object target) {

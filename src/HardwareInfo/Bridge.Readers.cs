@@ -202,9 +202,9 @@ namespace HardwareInfo
 
 		// the hardware report as a document
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static CallSites CollectSystemInfo()
+		internal static IniDocument CollectSystemInfo()
 		{
-			return new CallSites(new MemoryStream(new Bridge().CollectHardwareReport()));
+			return new IniDocument(new MemoryStream(new Bridge().CollectHardwareReport()));
 		}
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]

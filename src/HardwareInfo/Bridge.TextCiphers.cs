@@ -310,19 +310,19 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InvokeTripleStringAction(object a, object b, object c, object d)
         {
-            ((LicenseRecord)a).Add3((string)b, (string)c, (string)d);
+            ((IniSection)a).Add3((string)b, (string)c, (string)d);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object InvokeNoArgFunction(object a)
         {
-            return ((CallSites)a).Sections;
+            return ((IniDocument)a).Sections;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InvokeWithNestedArgument(object a, object b)
         {
-            ((SectionCollection)a).Add2((LicenseRecord)b);
+            ((SectionCollection)a).Add2((IniSection)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -340,7 +340,7 @@ namespace HardwareInfo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WriteToTextWriter(object a, object b)
         {
-            ((CallSites)a).Save((TextWriter)b);
+            ((IniDocument)a).Save((TextWriter)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

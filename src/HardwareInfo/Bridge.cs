@@ -11,12 +11,12 @@ namespace HardwareInfo
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] CollectHardwareReport()
 		{
-			CallSites callSites = new CallSites();
+			IniDocument callSites = new IniDocument();
 			ManagementClass managementClass = new ManagementClass(Resources2.StringTable.GetString(6132));
 			ManagementObjectCollection managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6156));
+				IniSection record = new IniSection(Resources2.StringTable.GetString(6156));
 				if (managementObject.Properties[Resources2.StringTable.GetString(6168)].Value != null)
 				{
 					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6196), managementObject.Properties[Resources2.StringTable.GetString(6224)].Value.ToString(), "");
@@ -48,7 +48,7 @@ namespace HardwareInfo
 			managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6538));
+				IniSection record = new IniSection(Resources2.StringTable.GetString(6538));
 				if (managementObject.Properties[Resources2.StringTable.GetString(6552)].Value != null)
 				{
 					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6580), managementObject.Properties[Resources2.StringTable.GetString(6608)].Value.ToString(), "");
@@ -64,7 +64,7 @@ namespace HardwareInfo
 			managementObjectCollection = managementClass.GetInstances();
 			foreach (ManagementObject managementObject in managementObjectCollection)
 			{
-				LicenseRecord record = new LicenseRecord(Resources2.StringTable.GetString(6698));
+				IniSection record = new IniSection(Resources2.StringTable.GetString(6698));
 				if (managementObject.Properties[Resources2.StringTable.GetString(6720)].Value != null)
 				{
 					InvokeTripleStringAction(record, Resources2.StringTable.GetString(6748), managementObject.Properties[Resources2.StringTable.GetString(6776)].Value.ToString(), "");
@@ -136,7 +136,7 @@ namespace HardwareInfo
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SaveReportToFile(object path)
 		{
-			CallSites callSites = (CallSites)GetSharedValueA();
+			IniDocument callSites = (IniDocument)GetSharedValueA();
 			byte[] array = (byte[])ForwardToNestedLookup(callSites);
 			FileStream fileStream = new FileStream((string)path, FileMode.Create, FileAccess.ReadWrite);
 			fileStream.Write(array, 0, array.Length);

@@ -5,15 +5,15 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L1: INI documents read through CsvTokenizer and written through PathBuilder.
+    // L1: INI documents read through IniReader and written through IniWriter.
     public class IniDocumentTests
     {
-        private static Bridge.CallSites Read(string text)
+        private static Bridge.IniDocument Read(string text)
         {
-            return new Bridge.CallSites(new MemoryStream(Encoding.UTF8.GetBytes(text)));
+            return new Bridge.IniDocument(new MemoryStream(Encoding.UTF8.GetBytes(text)));
         }
 
-        private static string Write(Bridge.CallSites document)
+        private static string Write(Bridge.IniDocument document)
         {
             MemoryStream stream = new MemoryStream();
             StreamWriter writer = new StreamWriter(stream);
@@ -24,20 +24,20 @@ namespace Undupe.Tests
         [Fact]
         public void DocumentIsReadChangedSavedAndReadBack()
         {
-            Bridge.CallSites document = Read(
+            Bridge.IniDocument document = Read(
                 "; the finder's settings\r\n[General]\r\nName = UnDupe ; the product\r\nFolder = \"C:\\My files\"\r\n\r\n[Schedule]\r\nDays = 3\r\n");
             Assert.Equal(2, document.Sections.Count);
-            Bridge.LicenseRecord general = document.Sections["General"];
+            Bridge.IniSection general = document.Sections["General"];
             Assert.Equal("UnDupe", general.GetValue("Name"));
             Assert.Equal("the product", general.ColumnAt(0).GetCulture());
             Assert.Equal("C:\\My files", general.GetValue("Folder"));
 
             general.Add("Name", "UnDupe 2", "renamed");
-            Bridge.LicenseRecord added = new Bridge.LicenseRecord("Added");
+            Bridge.IniSection added = new Bridge.IniSection("Added");
             added.Add("Key", "Value", null);
             document.Sections.Add(added);
 
-            Bridge.CallSites again = Read(Write(document));
+            Bridge.IniDocument again = Read(Write(document));
 
             Assert.Equal(new[] { "General", "Schedule", "Added" }, new[] { again.Sections[0].Name(), again.Sections[1].Name(), again.Sections[2].Name() });
             Assert.Equal("UnDupe 2", again.Sections["General"].GetValue("Name"));
@@ -51,7 +51,7 @@ namespace Undupe.Tests
         [Fact]
         public void QuotedValueKeepsItsSpacesAndDelimiterEndsAnUnquotedOne()
         {
-            Bridge.LicenseRecord section = Read("[S]\nQuoted = \"  two words  \"\nPlain = two words   ; note\n").Sections["S"];
+            Bridge.IniSection section = Read("[S]\nQuoted = \"  two words  \"\nPlain = two words   ; note\n").Sections["S"];
 
             Assert.Equal("  two words  ", section.GetValue("Quoted"));
             Assert.Equal("two words", section.GetValue("Plain"));
@@ -61,7 +61,7 @@ namespace Undupe.Tests
         [Fact]
         public void CommentLinesBeforeAndInsideSectionsAreKept()
         {
-            Bridge.CallSites document = Read("; first\n[S]\n; inside\nKey = 1\n");
+            Bridge.IniDocument document = Read("; first\n[S]\n; inside\nKey = 1\n");
 
             Assert.Equal("; first\r\n[S]\r\n; inside\r\nKey = 1\r\n", Write(document));
         }
@@ -69,12 +69,12 @@ namespace Undupe.Tests
         [Fact]
         public void BackslashContinuesAValueOnlyWithLineContinuationOn()
         {
-            Bridge.CsvTokenizer on = new Bridge.CsvTokenizer(new StringReader("Key = first\\\nsecond\n"));
+            Bridge.IniReader on = new Bridge.IniReader(new StringReader("Key = first\\\nsecond\n"));
             on.SetIsLocked(true);
             Assert.True(on.ReadKeyValue());
             Assert.Equal("firstsecond", on.GetBody());
 
-            Bridge.CsvTokenizer off = new Bridge.CsvTokenizer(new StringReader("Key = first\\\nsecond\n"));
+            Bridge.IniReader off = new Bridge.IniReader(new StringReader("Key = first\\\nsecond\n"));
             Assert.True(off.ReadKeyValue());
             Assert.Equal("first\\", off.GetBody());
         }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L2: licence settings saved by CacheStore and read back through CallSites and LoadLicense.
+    // L2: licence settings saved by CacheStore and read back through IniDocument and LoadLicense.
     public class LicenceSettingsTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("undupe-licence").FullName;
@@ -39,8 +39,8 @@ namespace Undupe.Tests
             store.Cursor = "Write to sales";
             ((Hashtable)store.Entries)["user|name"] = "Ann|Lee";
             ((Hashtable)store.Entries)["seats"] = "5;6";
-            Bridge.CallSites embedded = new Bridge.CallSites();
-            embedded.Sections.Add(new Bridge.LicenseRecord("Embedded"));
+            Bridge.IniDocument embedded = new Bridge.IniDocument();
+            embedded.Sections.Add(new Bridge.IniSection("Embedded"));
             store.Decoder = embedded;
             ((Bridge.ChecksumProcessor)store.CurrentItems).GetKeyBytes();
             return store;
@@ -49,7 +49,7 @@ namespace Undupe.Tests
         private static Bridge.CacheStore Load(byte[] document)
         {
             Bridge.CacheStore loaded = new Bridge.CacheStore();
-            loaded.LoadLicense(new Bridge.CallSites(new MemoryStream(document)));
+            loaded.LoadLicense(new Bridge.IniDocument(new MemoryStream(document)));
             return loaded;
         }
 
@@ -73,7 +73,7 @@ namespace Undupe.Tests
             Assert.Equal(expected.Cursor, actual.Cursor);
             Assert.Equal((byte[])expected.Buffer, (byte[])actual.Buffer);
             Assert.Equal(expected.Entries, actual.Entries);
-            Assert.Equal("Embedded", ((Bridge.CallSites)actual.Decoder).Sections[0].Name());
+            Assert.Equal("Embedded", ((Bridge.IniDocument)actual.Decoder).Sections[0].Name());
             Assert.Equal(((Bridge.ChecksumProcessor)expected.CurrentItems).GetBuffer(), ((Bridge.ChecksumProcessor)actual.CurrentItems).GetBuffer());
         }
 
@@ -102,11 +102,11 @@ namespace Undupe.Tests
             AssertSameSettings(store, Load(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(compressed)), true)));
 
             store.SaveToFile(plain);
-            Bridge.LicenseRecord envelope = Load2(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(plain)), false));
+            Bridge.IniSection envelope = Load2(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(plain)), false));
             AssertSameSettings(store, Load(bridge.DecryptSettingsStream(new MemoryStream(Convert.FromBase64String(envelope.GetValue("SettingsBytes"))), true)));
 
             store.SaveProtected(protectedFile);
-            Bridge.LicenseRecord signed = Load2(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(protectedFile)), true));
+            Bridge.IniSection signed = Load2(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(protectedFile)), true));
             byte[] data = Convert.FromBase64String(signed.GetValue("SettingsBytes"));
             byte[] signature = Convert.FromBase64String(signed.GetValue("SettingsSignature"));
             Bridge.Crc32Algorithm signer = ((Bridge.ChecksumProcessor)store.CurrentItems).GetAlgorithm();
@@ -114,9 +114,9 @@ namespace Undupe.Tests
             AssertSameSettings(store, Load(bridge.DecryptSettingsStream(new MemoryStream(data), true)));
         }
 
-        private static Bridge.LicenseRecord Load2(byte[] document)
+        private static Bridge.IniSection Load2(byte[] document)
         {
-            return new Bridge.CallSites(new MemoryStream(document)).Sections["LicenseSettingsPackage"];
+            return new Bridge.IniDocument(new MemoryStream(document)).Sections["LicenseSettingsPackage"];
         }
 
         [Fact]
@@ -126,9 +126,9 @@ namespace Undupe.Tests
             store.CurrentValue = "data.txt";
             Bridge bridge = new Bridge();
 
-            Bridge.SectionCollection full = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.SerializeCompressed()), true))).Sections;
-            Bridge.SectionCollection forBytes = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeToBytes()), true))).Sections;
-            Bridge.SectionCollection withSetup = new Bridge.CallSites(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeWithSetup()), true))).Sections;
+            Bridge.SectionCollection full = new Bridge.IniDocument(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.SerializeCompressed()), true))).Sections;
+            Bridge.SectionCollection forBytes = new Bridge.IniDocument(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeToBytes()), true))).Sections;
+            Bridge.SectionCollection withSetup = new Bridge.IniDocument(new MemoryStream(bridge.DecryptSettingsStream(new MemoryStream(store.EncodeWithSetup()), true))).Sections;
 
             Assert.Equal("data.txt", full["LicenseSettingsPaths"].GetValue("CurrentFilePath"));
             Assert.Null(full["LicenseSettingsMessages"]);
