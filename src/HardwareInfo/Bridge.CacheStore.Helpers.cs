@@ -88,7 +88,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetItemBytes(object a)
 			{
-				return ((ChecksumProcessor)a).GetBuffer();
+				return ((Signer)a).GetBuffer();
 			}
 
 			// takes back the signing key GetItemBytes wrote, three digits a byte
@@ -105,13 +105,13 @@ namespace HardwareInfo
 				{
 					bytes[i] = Convert.ToByte(digits.Substring(i * 3, 3));
 				}
-				((ChecksumProcessor)a).SetKeyBytes(bytes);
+				((Signer)a).SetKeyBytes(bytes);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object GetSigner(object a)
 			{
-				return ((ChecksumProcessor)a).GetAlgorithm();
+				return ((Signer)a).GetAlgorithm();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -123,7 +123,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object SignBytes(object a, object b)
 			{
-				return ChecksumProcessor.HashDataWithAlgorithm(a, b);
+				return Signer.HashDataWithAlgorithm(a, b);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -135,13 +135,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static string FormatBytes(object a)
 			{
-				return (string)ChecksumProcessor.EncodeBase64(a);
+				return (string)Signer.EncodeBase64(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static byte[] DecodeKey(object a)
 			{
-				return (byte[])ChecksumProcessor.DecodeBase64(a);
+				return (byte[])Signer.DecodeBase64(a);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -165,7 +165,7 @@ namespace HardwareInfo
                 }
 
                 if (IsBusy)
-                    Buffer = new ChecksumProcessor().GetKeyBytes();
+                    Buffer = new Signer().GetKeyBytes();
                 else
                     Buffer = DecodeKey(setting(33794));
 

@@ -36,7 +36,7 @@ namespace HardwareInfo
                 AddRecordEntry(i, Resources2.StringTable.GetString(21806), Dock.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21856), Level.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(21906), IsBackground.ToString(), "");
-                Buffer = new ChecksumProcessor().GetKeyBytes();
+                Buffer = new Signer().GetKeyBytes();
                 AddRecordEntry(i, Resources2.StringTable.GetString(21968), FormatBytes(Buffer), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(22016), IsBusy.ToString(), "");
                 AddRecordEntry(i, Resources2.StringTable.GetString(22088), IsEnabled.ToString(), "");

@@ -467,7 +467,7 @@ namespace HardwareInfo
 				this.IsTransparent = true;
 				this.IsInverted = true;
 				this.IsChecked = true;
-				this.CurrentItems = new Bridge.ChecksumProcessor();
+				this.CurrentItems = new Bridge.Signer();
 				this.Header = "";
 				this.Footer = "";
 				this.Prefix = "";

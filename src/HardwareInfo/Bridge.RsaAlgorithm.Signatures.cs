@@ -4,7 +4,7 @@ namespace HardwareInfo
 {
     internal sealed partial class Bridge
     {
-        internal partial class Crc32Algorithm
+        internal partial class RsaAlgorithm
             : System.Security.Cryptography.RSA
         {
             #region -=[ Methods ]=----------------------------------------------------------------------
@@ -283,7 +283,7 @@ namespace HardwareInfo
                 byte[] b;
                 b = (byte[])BigNumberToBytes(a);
                 return
-                    (string)ChecksumProcessor.EncodeBase64(b);
+                    (string)Signer.EncodeBase64(b);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -295,7 +295,7 @@ namespace HardwareInfo
                 }
 
                 string text = (string)ReadXmlString(reader);
-                byte[] bytes = (byte[])ChecksumProcessor.DecodeBase64(text);
+                byte[] bytes = (byte[])Signer.DecodeBase64(text);
                 value = new BigNumber(bytes);
                 return true;
             }

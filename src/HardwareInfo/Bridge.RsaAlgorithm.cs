@@ -9,7 +9,7 @@ namespace HardwareInfo
 	internal sealed partial class Bridge
 	{
 		// The RSA of the signatures: PKCS#1 v1.5 blocks over BigNumber arithmetic.
-		internal partial class Crc32Algorithm
+		internal partial class RsaAlgorithm
 		{
 			private int keyByteLength;
 
@@ -40,7 +40,7 @@ namespace HardwareInfo
 
 			// A new key pair, its numbers asked of RSA.Create.
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public Crc32Algorithm()
+			public RsaAlgorithm()
 			{
 				InitializeRuntimeSupport();
 				using (RSA rsa = RSA.Create(1024))
@@ -177,7 +177,7 @@ namespace HardwareInfo
 			}
 		}
 
-		internal sealed partial class ChecksumProcessor
+		internal sealed partial class Signer
 		{
 			private object algorithm;
 
@@ -189,7 +189,7 @@ namespace HardwareInfo
 			private bool isValid;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ChecksumProcessor()
+			public Signer()
 			{
 				EnsureRuntimeReady();
 				this.buffer = new byte[0];
@@ -201,7 +201,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public byte[] GetKeyBytes()
 			{
-				this.SetAlgorithm(new Bridge.Crc32Algorithm());
+				this.SetAlgorithm(new Bridge.RsaAlgorithm());
 				this.buffer = Encoding.UTF8.GetBytes((string)ExportXmlKey(this.GetAlgorithm(), true));
 				this.isValid = true;
 				return (byte[])this.buffer;
@@ -218,7 +218,7 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void SetKeyBytes(byte[] a)
 			{
-				Bridge.Crc32Algorithm key = new Bridge.Crc32Algorithm();
+				Bridge.RsaAlgorithm key = new Bridge.RsaAlgorithm();
 				ImportXmlKey(key, Encoding.UTF8.GetString(a));
 				this.SetAlgorithm(key);
 				this.buffer = a;

@@ -42,7 +42,7 @@ namespace Undupe.Tests
             Bridge.IniDocument embedded = new Bridge.IniDocument();
             embedded.Sections.Add(new Bridge.IniSection("Embedded"));
             store.Decoder = embedded;
-            ((Bridge.ChecksumProcessor)store.CurrentItems).GetKeyBytes();
+            ((Bridge.Signer)store.CurrentItems).GetKeyBytes();
             return store;
         }
 
@@ -74,7 +74,7 @@ namespace Undupe.Tests
             Assert.Equal((byte[])expected.Buffer, (byte[])actual.Buffer);
             Assert.Equal(expected.Entries, actual.Entries);
             Assert.Equal("Embedded", ((Bridge.IniDocument)actual.Decoder).Sections[0].Name());
-            Assert.Equal(((Bridge.ChecksumProcessor)expected.CurrentItems).GetBuffer(), ((Bridge.ChecksumProcessor)actual.CurrentItems).GetBuffer());
+            Assert.Equal(((Bridge.Signer)expected.CurrentItems).GetBuffer(), ((Bridge.Signer)actual.CurrentItems).GetBuffer());
         }
 
         [Fact]
@@ -109,8 +109,8 @@ namespace Undupe.Tests
             Bridge.IniSection signed = Load2(bridge.DecryptSettingsStream(new MemoryStream(File.ReadAllBytes(protectedFile)), true));
             byte[] data = Convert.FromBase64String(signed.GetValue("SettingsBytes"));
             byte[] signature = Convert.FromBase64String(signed.GetValue("SettingsSignature"));
-            Bridge.Crc32Algorithm signer = ((Bridge.ChecksumProcessor)store.CurrentItems).GetAlgorithm();
-            Assert.True(Bridge.ChecksumProcessor.VerifyHashWithAlgorithm(signer, data, signature));
+            Bridge.RsaAlgorithm signer = ((Bridge.Signer)store.CurrentItems).GetAlgorithm();
+            Assert.True(Bridge.Signer.VerifyHashWithAlgorithm(signer, data, signature));
             AssertSameSettings(store, Load(bridge.DecryptSettingsStream(new MemoryStream(data), true)));
         }
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L3: PKCS#1 v1.5 signatures of ChecksumProcessor and Crc32Algorithm over BigNumber arithmetic.
+    // L3: PKCS#1 v1.5 signatures of Signer and RsaAlgorithm over BigNumber arithmetic.
     public class SignatureTests
     {
         private static readonly byte[] Data = Encoding.UTF8.GetBytes("UnDupe licence data");
@@ -17,24 +17,24 @@ namespace Undupe.Tests
         [InlineData("SHA1")]
         public void SignedDataVerifiesAndAChangedByteFails(string hashName)
         {
-            Bridge.Crc32Algorithm key = new Bridge.ChecksumProcessor().GetAlgorithm();
-            byte[] signature = (byte[])Bridge.ChecksumProcessor.SignData(key, Data, HashAlgorithm.Create(hashName));
+            Bridge.RsaAlgorithm key = new Bridge.Signer().GetAlgorithm();
+            byte[] signature = (byte[])Bridge.Signer.SignData(key, Data, HashAlgorithm.Create(hashName));
 
-            Assert.True(Bridge.ChecksumProcessor.VerifyHash(key, Data, HashAlgorithm.Create(hashName), signature));
+            Assert.True(Bridge.Signer.VerifyHash(key, Data, HashAlgorithm.Create(hashName), signature));
 
             byte[] changedData = (byte[])Data.Clone();
             changedData[3] ^= 1;
-            Assert.False(Bridge.ChecksumProcessor.VerifyHash(key, changedData, HashAlgorithm.Create(hashName), signature));
+            Assert.False(Bridge.Signer.VerifyHash(key, changedData, HashAlgorithm.Create(hashName), signature));
 
             byte[] changedSignature = (byte[])signature.Clone();
             changedSignature[10] ^= 1;
-            Assert.False(Bridge.ChecksumProcessor.VerifyHash(key, Data, HashAlgorithm.Create(hashName), changedSignature));
+            Assert.False(Bridge.Signer.VerifyHash(key, Data, HashAlgorithm.Create(hashName), changedSignature));
         }
 
         [Fact]
         public void HashOfTheWrongLengthOrAKeyTooShortForThePaddingIsRefused()
         {
-            Bridge.Crc32Algorithm key = new Bridge.Crc32Algorithm();
+            Bridge.RsaAlgorithm key = new Bridge.RsaAlgorithm();
             Assert.Throws<ArgumentException>(() => key.EncodeSignatureBlock(new byte[15], Bridge.HashIdentifier.Md5));
             Assert.Throws<ArgumentException>(() => key.EncodeSignatureBlock(new byte[16], Bridge.HashIdentifier.Sha1));
 
@@ -50,7 +50,7 @@ namespace Undupe.Tests
         [Fact]
         public void BlockWithBadPaddingDoesNotVerify()
         {
-            Bridge.Crc32Algorithm key = new Bridge.Crc32Algorithm();
+            Bridge.RsaAlgorithm key = new Bridge.RsaAlgorithm();
             byte[] hash = MD5.HashData(Data);
             byte[] block = new byte[key.KeySize / 8];
             block[1] = 1;

@@ -9,10 +9,10 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		internal sealed partial class ChecksumProcessor
+		internal sealed partial class Signer
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ChecksumProcessor(Bridge.Crc32Algorithm a)
+			public Signer(Bridge.RsaAlgorithm a)
 			{
 				EnsureRuntimeReady();
 				this.buffer = new byte[0];
@@ -32,23 +32,23 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public Bridge.Crc32Algorithm GetAlgorithm()
+			public Bridge.RsaAlgorithm GetAlgorithm()
 			{
 				try
 				{
 					if (this.algorithm == null)
 					{
-						this.algorithm = new Bridge.Crc32Algorithm();
+						this.algorithm = new Bridge.RsaAlgorithm();
 					}
 				}
 				catch
 				{
 				}
-				return (Bridge.Crc32Algorithm)this.algorithm;
+				return (Bridge.RsaAlgorithm)this.algorithm;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetAlgorithm(Bridge.Crc32Algorithm a)
+			public void SetAlgorithm(Bridge.RsaAlgorithm a)
 			{
 				this.algorithm = a;
 			}
@@ -58,7 +58,7 @@ namespace HardwareInfo
 			{
 				try
 				{
-					return (byte[])Bridge.ChecksumProcessor.SignData(a, b, Bridge.ChecksumProcessor.CreateHashAlgorithm(Resources2.StringTable.GetString(12092)));
+					return (byte[])Bridge.Signer.SignData(a, b, Bridge.Signer.CreateHashAlgorithm(Resources2.StringTable.GetString(12092)));
 				}
 				catch
 				{
@@ -71,7 +71,7 @@ namespace HardwareInfo
 			{
 				try
 				{
-					return Bridge.ChecksumProcessor.VerifyHash(a, b, Bridge.ChecksumProcessor.CreateHashAlgorithm(Resources2.StringTable.GetString(12102)), e);
+					return Bridge.Signer.VerifyHash(a, b, Bridge.Signer.CreateHashAlgorithm(Resources2.StringTable.GetString(12102)), e);
 				}
 				catch
 				{
@@ -244,13 +244,13 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object SignData(object a, object b, object e)
 			{
-				return ((Bridge.Crc32Algorithm)a).SignDataWithHashAlgorithm((byte[])b, (HashAlgorithm)e);
+				return ((Bridge.RsaAlgorithm)a).SignDataWithHashAlgorithm((byte[])b, (HashAlgorithm)e);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool VerifyHash(object a, object b, object e, object i)
 			{
-				return ((Bridge.Crc32Algorithm)a).VerifyDataWithHashAlgorithm((byte[])b, (HashAlgorithm)e, (byte[])i);
+				return ((Bridge.RsaAlgorithm)a).VerifyDataWithHashAlgorithm((byte[])b, (HashAlgorithm)e, (byte[])i);
 			}
 		}
 
