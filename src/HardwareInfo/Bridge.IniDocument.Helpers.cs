@@ -50,25 +50,25 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static CellKind ReadKind(object column)
 			{
-				return ((ColumnDefinition)column).GetKind();
+				return ((IniEntry)column).GetKind();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadPath(object column)
 			{
-				return ((ColumnDefinition)column).GetPath();
+				return ((IniEntry)column).GetPath();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadName(object column)
 			{
-				return ((ColumnDefinition)column).GetName();
+				return ((IniEntry)column).GetName();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static object ReadCulture(object column)
 			{
-				return ((ColumnDefinition)column).GetCulture();
+				return ((IniEntry)column).GetCulture();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -332,7 +332,7 @@ namespace HardwareInfo
 		}
 
 		[MarkerAttribute(9223372036854775908UL)]
-		internal class ColumnDefinition
+		internal class IniEntry
 		{
 			private CellKind kind;
 			private object path;
@@ -389,7 +389,7 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			protected internal ColumnDefinition(string path, string name, CellKind kind, string culture)
+			protected internal IniEntry(string path, string name, CellKind kind, string culture)
 			{
 				EnsureInitialized();
 				this.path = path;

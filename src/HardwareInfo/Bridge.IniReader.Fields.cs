@@ -316,7 +316,7 @@ namespace HardwareInfo
 
 		internal sealed partial class IniSection
 		{
-			private object columns = new ColumnList();
+			private object columns = new OrderedTable();
 
 			private object name = "";
 
@@ -366,16 +366,16 @@ namespace HardwareInfo
 				string result = null;
 				if (Contains2(key))
 				{
-					ColumnDefinition column = (ColumnDefinition)GetItem(columns, key);
+					IniEntry column = (IniEntry)GetItem(columns, key);
 					result = (string)GetEntryName(column);
 				}
 				return result;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ColumnDefinition ColumnAt(int index)
+			public IniEntry ColumnAt(int index)
 			{
-				return (ColumnDefinition)GetEntryAt(columns, index);
+				return (IniEntry)GetEntryAt(columns, index);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -384,7 +384,7 @@ namespace HardwareInfo
 				ArrayList arrayList = new ArrayList();
 				for (int i = 0; i < GetCount(columns); i++)
 				{
-					ColumnDefinition column = (ColumnDefinition)GetEntryAt(columns, i);
+					IniEntry column = (IniEntry)GetEntryAt(columns, i);
 					if (GetEntryKind(column) == CellKind.Key)
 					{
 						AddToList(arrayList, GetEntryValue(column));
@@ -404,16 +404,16 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Add3(string key, string value, string comment)
 			{
-				ColumnDefinition column = null;
+				IniEntry column = null;
 				if (Contains2(key))
 				{
-					column = (ColumnDefinition)GetItem(columns, key);
+					column = (IniEntry)GetItem(columns, key);
 					AddEntryValue(column, value);
 					SetEntryValue(column, comment);
 				}
 				else
 				{
-					column = new ColumnDefinition(key, value, CellKind.Key, comment);
+					column = new IniEntry(key, value, CellKind.Key, comment);
 					AddToTable(columns, key, column);
 				}
 			}

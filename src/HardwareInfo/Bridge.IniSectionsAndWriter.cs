@@ -11,22 +11,22 @@ namespace HardwareInfo
         {
             public void StoreEntry(string a, string b)
             {
-                ColumnDefinition columnDefinition = null;
+                IniEntry columnDefinition = null;
                 if (Contains2(a))
                 {
-                    columnDefinition = (ColumnDefinition)GetItem(columns, a);
+                    columnDefinition = (IniEntry)GetItem(columns, a);
                     AddEntryValue(columnDefinition, b);
                     SetEntryValue(columnDefinition, prefix);
                     return;
                 }
-                columnDefinition = new ColumnDefinition(a, b, CellKind.Value, null);
+                columnDefinition = new IniEntry(a, b, CellKind.Value, null);
                 AddToTable(columns, a, columnDefinition);
             }
 
             public void BuildKeys(string a)
             {
                 string text = (string)ConcatStrings(Resources2.StringTable.GetString(12828), index);
-                ColumnDefinition columnDefinition = new ColumnDefinition(text, null, CellKind.Comment, a);
+                IniEntry columnDefinition = new IniEntry(text, null, CellKind.Comment, a);
                 AddToTable(columns, text, columnDefinition);
                 index++;
             }
@@ -51,32 +51,32 @@ namespace HardwareInfo
 
             internal static int GetCount(object a)
             {
-                return ((ColumnList)a).Count;
+                return ((OrderedTable)a).Count;
             }
 
             internal static object GetItem(object a, object b)
             {
-                return ((ColumnList)a)[b];
+                return ((OrderedTable)a)[b];
             }
 
             internal static object GetEntryName(object a)
             {
-                return ((ColumnDefinition)a).GetName();
+                return ((IniEntry)a).GetName();
             }
 
             internal static object GetEntryAt(object a, int b)
             {
-                return ((ColumnList)a).ValueAt(b);
+                return ((OrderedTable)a).ValueAt(b);
             }
 
             internal static CellKind GetEntryKind(object a)
             {
-                return ((ColumnDefinition)a).GetKind();
+                return ((IniEntry)a).GetKind();
             }
 
             internal static object GetEntryValue(object a)
             {
-                return ((ColumnDefinition)a).GetPath();
+                return ((IniEntry)a).GetPath();
             }
 
             internal static int AddToList(object a, object b)
@@ -96,17 +96,17 @@ namespace HardwareInfo
 
             internal static void AddEntryValue(object a, object b)
             {
-                ((ColumnDefinition)a).SetName((string)b);
+                ((IniEntry)a).SetName((string)b);
             }
 
             internal static void SetEntryValue(object a, object b)
             {
-                ((ColumnDefinition)a).SetCulture((string)b);
+                ((IniEntry)a).SetCulture((string)b);
             }
 
             internal static void AddToTable(object a, object b, object e)
             {
-                ((ColumnList)a).Add(b, e);
+                ((OrderedTable)a).Add(b, e);
             }
 
             internal static object ConcatStrings(object a, object b)
@@ -116,7 +116,7 @@ namespace HardwareInfo
 
             internal static void RemoveFromTable(object a, object b)
             {
-                ((ColumnList)a).Remove(b);
+                ((OrderedTable)a).Remove(b);
             }
         }
 
@@ -194,37 +194,37 @@ namespace HardwareInfo
             public SectionCollection()
             {
                 EnsureInitialized();
-                innerTable = new ColumnList();
+                innerTable = new OrderedTable();
             }
 
             internal static object GetItemAt(object a, int b)
             {
-                return ((ColumnList)a).ValueAt(b);
+                return ((OrderedTable)a).ValueAt(b);
             }
 
             internal static object GetItemByKey(object a, object b)
             {
-                return ((ColumnList)a)[b];
+                return ((OrderedTable)a)[b];
             }
 
             internal static int GetSectionCount(object a)
             {
-                return ((ColumnList)a).Count;
+                return ((OrderedTable)a).Count;
             }
 
             internal static object GetSyncRoot(object a)
             {
-                return ((ColumnList)a).SyncRoot;
+                return ((OrderedTable)a).SyncRoot;
             }
 
             internal static bool GetIsSynchronized(object a)
             {
-                return ((ColumnList)a).IsSynchronized;
+                return ((OrderedTable)a).IsSynchronized;
             }
 
             internal static bool ContainsSection(object a, object b)
             {
-                return ((ColumnList)a).Contains(b);
+                return ((OrderedTable)a).Contains(b);
             }
 
             internal static object GetSectionName(object a)
@@ -234,17 +234,17 @@ namespace HardwareInfo
 
             internal static void AddSection(object a, object b, object e)
             {
-                ((ColumnList)a).Add(b, e);
+                ((OrderedTable)a).Add(b, e);
             }
 
             internal static void RemoveSection(object a, object b)
             {
-                ((ColumnList)a).Remove(b);
+                ((OrderedTable)a).Remove(b);
             }
 
             internal static void CopySectionsTo(object a, object b, int e)
             {
-                ((ColumnList)a).CopyTo((Array)b, e);
+                ((OrderedTable)a).CopyTo((Array)b, e);
             }
 
             internal static void CopyCollectionTo(object a, object b, int e)
@@ -254,7 +254,7 @@ namespace HardwareInfo
 
             internal static object GetTableEnumerator(object a)
             {
-                return ((ColumnList)a).GetEnumerator2();
+                return ((OrderedTable)a).GetEnumerator2();
             }
 
             internal static void EnsureInitialized()

@@ -7,10 +7,10 @@ namespace HardwareInfo
 {
 	internal sealed partial class Bridge
 	{
-		internal sealed partial class ColumnList : IDictionary, ICollection, IEnumerable
+		internal sealed partial class OrderedTable : IDictionary, ICollection, IEnumerable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ColumnList()
+			public OrderedTable()
 			{
 				RunInitializer();
 				this.keyTable = new Hashtable();

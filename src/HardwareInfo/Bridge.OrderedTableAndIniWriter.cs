@@ -7,7 +7,7 @@ namespace HardwareInfo
 {
   internal sealed partial class Bridge
   {
-			internal sealed partial class ColumnList : IDictionary
+			internal sealed partial class OrderedTable : IDictionary
 			{
 				private object keyTable;
 				private object list;
