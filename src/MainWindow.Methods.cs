@@ -124,7 +124,7 @@ namespace DeDuplicatorUtility
             this.DCSearch = new DirectoryCrawler(searchLocation, fileFilter);
             firstFolder = this.DCSearch.PathOne.ToString();
             this.DCSearch.DeleteToFolder = m_deleteFolder;
-            this.DCSearch.FolderChaged += new EventHandler(this.DCSearch_FolderChanged);
+            this.DCSearch.FolderChanged += new EventHandler(this.DCSearch_FolderChanged);
             this.DCSearch.FoldersDone += new EventHandler(this.DCSearch_FoldersDone);
             this.ShowStatus(this.TrunC(Strings.InProcess, this.MAX_LENGTH_TRUNC));
             this.bCrawlingInFolders = true;

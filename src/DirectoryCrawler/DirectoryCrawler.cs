@@ -41,7 +41,7 @@ namespace DirectoryCrawler
         /// <summary>
         /// raised for each folder the crawl enters
         /// </summary>
-        public event EventHandler FolderChaged;
+        public event EventHandler FolderChanged;
 
         /// <summary>
         /// raised at the end of the crawl, cancelled or not
@@ -108,9 +108,9 @@ namespace DirectoryCrawler
                 }
 
                 this.CurrentFolder = folder.FullName;
-                if (this.FolderChaged != null)
+                if (this.FolderChanged != null)
                 {
-                    this.FolderChaged(this, EventArgs.Empty);
+                    this.FolderChanged(this, EventArgs.Empty);
                 }
 
                 try

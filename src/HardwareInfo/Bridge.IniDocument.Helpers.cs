@@ -206,22 +206,22 @@ namespace HardwareInfo
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public int GetLength()
+			public int GetLinePosition()
 			{
 				if (source != null)
 				{
-					return LengthOf(source);
+					return LinePositionOf(source);
 				}
 				return 0;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public int GetOffset()
+			public int GetLineNumber()
 			{
 				if (source != null)
 				{
-					return OffsetOf(source);
+					return LineNumberOf(source);
 				}
 				return 0;
 			}
@@ -235,7 +235,7 @@ namespace HardwareInfo
 					{
 						return base.Message;
 					}
-					return (string)FormatWith(InvariantCulture(), Resources2.StringTable.GetString(12412), new object[] { base.Message, GetOffset(), GetLength() });
+					return (string)FormatWith(InvariantCulture(), Resources2.StringTable.GetString(12412), new object[] { base.Message, GetLineNumber(), GetLinePosition() });
 				}
 			}
 
@@ -274,21 +274,21 @@ namespace HardwareInfo
 				base.GetObjectData(info, context);
 				if (source != null)
 				{
-					AddIntValue(info, Resources2.StringTable.GetString(12524), OffsetOf(source));
-					AddIntValue(info, Resources2.StringTable.GetString(12548), LengthOf(source));
+					AddIntValue(info, Resources2.StringTable.GetString(12524), LineNumberOf(source));
+					AddIntValue(info, Resources2.StringTable.GetString(12548), LinePositionOf(source));
 				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static int LengthOf(object tokenizer)
+			internal static int LinePositionOf(object tokenizer)
 			{
-				return ((IniReader)tokenizer).GetLength();
+				return ((IniReader)tokenizer).GetLinePosition();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static int OffsetOf(object tokenizer)
+			internal static int LineNumberOf(object tokenizer)
 			{
-				return ((IniReader)tokenizer).GetOffset();
+				return ((IniReader)tokenizer).GetLineNumber();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -457,14 +457,14 @@ namespace HardwareInfo
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public int GetOffset()
+			public int GetLineNumber()
 			{
 				return lineNumber;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public int GetLength()
+			public int GetLinePosition()
 			{
 				return columnNumber;
 			}

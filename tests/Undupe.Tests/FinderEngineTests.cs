@@ -60,7 +60,7 @@ namespace Undupe.Tests
         {
             List<string> folders = new List<string>();
             DirectoryCrawler.DirectoryCrawler crawler = new DirectoryCrawler.DirectoryCrawler(this.folder, ";*.txt");
-            crawler.FolderChaged += (s, e) => folders.Add(((DirectoryCrawler.DirectoryCrawler)s).CurrentFolder);
+            crawler.FolderChanged += (s, e) => folders.Add(((DirectoryCrawler.DirectoryCrawler)s).CurrentFolder);
             FileInfo[] files = Crawl(crawler, 0, long.MaxValue);
 
             List<FSFileInfo> duplicates = Compare(new FileInfoProvider(), files);
@@ -85,7 +85,7 @@ namespace Undupe.Tests
         public void CancelledCrawlAndComparisonStopEarlyAndStillReportDone()
         {
             DirectoryCrawler.DirectoryCrawler crawler = new DirectoryCrawler.DirectoryCrawler(this.folder, ";*.txt");
-            crawler.FolderChaged += (s, e) => crawler.bCrawlingCancelled = true;
+            crawler.FolderChanged += (s, e) => crawler.bCrawlingCancelled = true;
             Assert.DoesNotContain("d.txt", Names(Crawl(crawler, 0, long.MaxValue)));
 
             FileInfoProvider provider = new FileInfoProvider();
