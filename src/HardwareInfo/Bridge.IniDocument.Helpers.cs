@@ -54,21 +54,21 @@ namespace HardwareInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object ReadPath(object column)
+			internal static object ReadKey(object column)
 			{
-				return ((IniEntry)column).GetPath();
+				return ((IniEntry)column).GetKey();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object ReadName(object column)
+			internal static object ReadValue(object column)
 			{
-				return ((IniEntry)column).GetName();
+				return ((IniEntry)column).GetValue();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static object ReadCulture(object column)
+			internal static object ReadComment(object column)
 			{
-				return ((IniEntry)column).GetCulture();
+				return ((IniEntry)column).GetComment();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -335,9 +335,9 @@ namespace HardwareInfo
 		internal class IniEntry
 		{
 			private CellKind kind;
-			private object path;
-			private object name;
-			private object culture;
+			private object key;
+			private object value;
+			private object comment;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
@@ -355,47 +355,47 @@ namespace HardwareInfo
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public string GetName()
+			public string GetValue()
 			{
-				return (string)name;
+				return (string)value;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public void SetName(string value)
+			public void SetValue(string value)
 			{
-				name = value;
+				this.value = value;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public string GetPath()
+			public string GetKey()
 			{
-				return (string)path;
+				return (string)key;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public string GetCulture()
+			public string GetComment()
 			{
-				return (string)culture;
+				return (string)comment;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[SpecialName]
-			public void SetCulture(string value)
+			public void SetComment(string value)
 			{
-				culture = value;
+				comment = value;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			protected internal IniEntry(string path, string name, CellKind kind, string culture)
+			protected internal IniEntry(string key, string value, CellKind kind, string comment)
 			{
 				EnsureInitialized();
-				this.path = path;
-				this.name = name;
+				this.key = key;
+				this.value = value;
 				this.kind = kind;
-				this.culture = culture;
+				this.comment = comment;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

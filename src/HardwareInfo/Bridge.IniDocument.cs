@@ -118,10 +118,10 @@ namespace HardwareInfo
 						switch (ReadKind(column))
 						{
 							case CellKind.Key:
-								AddTriple(a, ReadPath(column), ReadName(column), ReadCulture(column));
+								AddTriple(a, ReadKey(column), ReadValue(column), ReadComment(column));
 								break;
 							case CellKind.Comment:
-								a.WriteField((string)ReadCulture(column));
+								a.WriteField((string)ReadComment(column));
 								break;
 						}
 					}

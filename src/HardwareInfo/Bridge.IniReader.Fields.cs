@@ -367,7 +367,7 @@ namespace HardwareInfo
 				if (Contains2(key))
 				{
 					IniEntry column = (IniEntry)GetItem(columns, key);
-					result = (string)GetEntryName(column);
+					result = (string)GetEntryValue(column);
 				}
 				return result;
 			}
@@ -387,7 +387,7 @@ namespace HardwareInfo
 					IniEntry column = (IniEntry)GetEntryAt(columns, i);
 					if (GetEntryKind(column) == CellKind.Key)
 					{
-						AddToList(arrayList, GetEntryValue(column));
+						AddToList(arrayList, GetEntryKey(column));
 					}
 				}
 				string[] array = new string[GetListCount(arrayList)];
@@ -408,8 +408,8 @@ namespace HardwareInfo
 				if (Contains2(key))
 				{
 					column = (IniEntry)GetItem(columns, key);
-					AddEntryValue(column, value);
-					SetEntryValue(column, comment);
+					SetEntryValue(column, value);
+					SetEntryComment(column, comment);
 				}
 				else
 				{

@@ -15,8 +15,8 @@ namespace HardwareInfo
                 if (Contains2(a))
                 {
                     columnDefinition = (IniEntry)GetItem(columns, a);
-                    AddEntryValue(columnDefinition, b);
-                    SetEntryValue(columnDefinition, prefix);
+                    SetEntryValue(columnDefinition, b);
+                    SetEntryComment(columnDefinition, prefix);
                     return;
                 }
                 columnDefinition = new IniEntry(a, b, CellKind.Value, null);
@@ -59,9 +59,9 @@ namespace HardwareInfo
                 return ((OrderedTable)a)[b];
             }
 
-            internal static object GetEntryName(object a)
+            internal static object GetEntryValue(object a)
             {
-                return ((IniEntry)a).GetName();
+                return ((IniEntry)a).GetValue();
             }
 
             internal static object GetEntryAt(object a, int b)
@@ -74,9 +74,9 @@ namespace HardwareInfo
                 return ((IniEntry)a).GetKind();
             }
 
-            internal static object GetEntryValue(object a)
+            internal static object GetEntryKey(object a)
             {
-                return ((IniEntry)a).GetPath();
+                return ((IniEntry)a).GetKey();
             }
 
             internal static int AddToList(object a, object b)
@@ -94,14 +94,14 @@ namespace HardwareInfo
                 ((ArrayList)a).CopyTo((Array)b, e);
             }
 
-            internal static void AddEntryValue(object a, object b)
-            {
-                ((IniEntry)a).SetName((string)b);
-            }
-
             internal static void SetEntryValue(object a, object b)
             {
-                ((IniEntry)a).SetCulture((string)b);
+                ((IniEntry)a).SetValue((string)b);
+            }
+
+            internal static void SetEntryComment(object a, object b)
+            {
+                ((IniEntry)a).SetComment((string)b);
             }
 
             internal static void AddToTable(object a, object b, object e)

@@ -29,7 +29,7 @@ namespace Undupe.Tests
             Assert.Equal(2, document.Sections.Count);
             Bridge.IniSection general = document.Sections["General"];
             Assert.Equal("UnDupe", general.GetValue("Name"));
-            Assert.Equal("the product", general.ColumnAt(0).GetCulture());
+            Assert.Equal("the product", general.ColumnAt(0).GetComment());
             Assert.Equal("C:\\My files", general.GetValue("Folder"));
 
             general.Add("Name", "UnDupe 2", "renamed");
@@ -41,7 +41,7 @@ namespace Undupe.Tests
 
             Assert.Equal(new[] { "General", "Schedule", "Added" }, new[] { again.Sections[0].Name(), again.Sections[1].Name(), again.Sections[2].Name() });
             Assert.Equal("UnDupe 2", again.Sections["General"].GetValue("Name"));
-            Assert.Equal("renamed", again.Sections["General"].ColumnAt(0).GetCulture());
+            Assert.Equal("renamed", again.Sections["General"].ColumnAt(0).GetComment());
             Assert.Equal("C:\\My files", again.Sections["General"].GetValue("Folder"));
             Assert.Equal("3", again.Sections["Schedule"].GetValue("Days"));
             Assert.Equal("Value", again.Sections["Added"].GetValue("Key"));
@@ -55,7 +55,7 @@ namespace Undupe.Tests
 
             Assert.Equal("  two words  ", section.GetValue("Quoted"));
             Assert.Equal("two words", section.GetValue("Plain"));
-            Assert.Equal("note", section.ColumnAt(1).GetCulture());
+            Assert.Equal("note", section.ColumnAt(1).GetComment());
         }
 
         [Fact]
