@@ -310,7 +310,7 @@ namespace HardwareInfo
 					return;
 				}
 				Bridge.Crc32Engine.currentPolynomial = a;
-				for (uint b = 0U; b < 256U; b++)
+				for (uint b = 0U; b < TableSize; b++)
 				{
 					uint i = b;
 					for (uint e = 8U; e > 0U; e--)

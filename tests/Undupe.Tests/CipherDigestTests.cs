@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L4: the engine's ciphers and digests.
+    // The engine's ciphers and digests.
     public class CipherDigestTests
     {
         private static readonly byte[] Key = Encoding.UTF8.GetBytes("the key");

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // J4/J5: the crawl and the content comparison, joined as MainWindow joins them.
+    // The crawl and the content comparison, joined as MainWindow joins them.
     public class FinderEngineTests : IDisposable
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L1: INI documents read through IniReader and written through IniWriter.
+    // INI documents read through IniReader and written through IniWriter.
     public class IniDocumentTests
     {
         private static Bridge.IniDocument Read(string text)

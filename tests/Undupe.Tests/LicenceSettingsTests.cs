@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L2: licence settings saved by CacheStore and read back through IniDocument and LoadLicense.
+    // Licence settings saved by CacheStore and read back through IniDocument and LoadLicense.
     public class LicenceSettingsTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("undupe-licence").FullName;

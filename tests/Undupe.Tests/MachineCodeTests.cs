@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L5: machine codes; here the hardware readers give "" and the machine's name stands in.
+    // Machine codes; here the hardware readers give "" and the machine's name stands in.
     public class MachineCodeTests
     {
         private const string CodePattern = "^[0-9A-F]{4}(-[0-9A-F]{4}){4}$";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Undupe.Tests
 {
-    // L3: PKCS#1 v1.5 signatures of Signer and RsaAlgorithm over BigNumber arithmetic.
+    // PKCS#1 v1.5 signatures of Signer and RsaAlgorithm over BigNumber arithmetic.
     public class SignatureTests
     {
         private static readonly byte[] Data = Encoding.UTF8.GetBytes("UnDupe licence data");
