@@ -316,22 +316,6 @@ namespace HardwareInfo
 			}
 		}
 
-		internal class MarkerAttribute : Attribute
-		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public MarkerAttribute(ulong value)
-			{
-				Fail();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static void Fail()
-			{
-				RuntimeSupport.Initializer.EnsureInitialized();
-			}
-		}
-
-		[MarkerAttribute(9223372036854775908UL)]
 		internal class IniEntry
 		{
 			private CellKind kind;

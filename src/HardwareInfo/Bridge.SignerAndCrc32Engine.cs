@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -468,12 +467,6 @@ namespace HardwareInfo
 			{
 				return Bridge.Crc32Engine.ComputeCrc(a);
 			}
-		}
-
-		[DefaultMember("Item")]
-		internal sealed partial class IndexedStore
-		{
-			private object items;
 		}
 	}
 }
