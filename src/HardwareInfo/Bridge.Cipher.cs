@@ -104,12 +104,6 @@ namespace HardwareInfo
 			return EncodeStream(a, DefaultKey(), true, compress);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public byte[] DecryptStreamBytes(MemoryStream a, bool compress)
-		{
-			return EncryptStream(a, compress);
-		}
-
 		// Reads back what EncryptStream wrote.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] DecryptSettingsStream(MemoryStream a, bool compress)
@@ -119,12 +113,12 @@ namespace HardwareInfo
 
 		// Encrypts with a key.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public byte[] DecryptStreamWithKey(MemoryStream a, byte[] key, bool compress)
+		public byte[] EncryptStreamWithKey(MemoryStream a, byte[] key, bool compress)
 		{
 			return EncodeStream(a, key, true, compress);
 		}
 
-		// Reads back what DecryptStreamWithKey wrote; with no key, what EncryptStream wrote.
+		// Reads back what EncryptStreamWithKey wrote; with no key, what EncryptStream wrote.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] DecryptWithKeyFallback(MemoryStream a, byte[] key, bool compress)
 		{

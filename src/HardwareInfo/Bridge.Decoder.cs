@@ -175,7 +175,7 @@ namespace HardwareInfo
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object EncryptStream(object instance, object stream, bool flag)
 		{
-			return ((Bridge)instance).DecryptStreamBytes((MemoryStream)stream, flag);
+			return ((Bridge)instance).EncryptStream((MemoryStream)stream, flag);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -187,7 +187,7 @@ namespace HardwareInfo
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ApplyCipher(object instance, object stream, object key, bool flag)
 		{
-			return ((Bridge)instance).DecryptStreamWithKey((MemoryStream)stream, (byte[])key, flag);
+			return ((Bridge)instance).EncryptStreamWithKey((MemoryStream)stream, (byte[])key, flag);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
