@@ -88,17 +88,17 @@ namespace HardwareInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Save(TextWriter a)
 			{
-				IniWriter builder = new IniWriter(a);
-				WriteTo(builder);
-				builder.Flush2();
+				IniWriter writer = new IniWriter(a);
+				WriteTo(writer);
+				writer.Flush2();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Save(string a)
 			{
-				IniWriter builder = new IniWriter(new StreamWriter(a));
-				WriteTo(builder);
-				ResetPairs(builder);
+				IniWriter writer = new IniWriter(new StreamWriter(a));
+				WriteTo(writer);
+				ResetPairs(writer);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
